@@ -101,7 +101,7 @@ namespace BriraBex
 		{
 			string password = string.Empty;
 
-			if (p.Mode == PasswordMode.Form)
+			if (p.Mode == PasswordMode.POST)
 			{
 				string[] cred = p.Credentials.Split(':');
 				// Form credentials are colon-separated. Field 0 is shown, field 1 is masked, and

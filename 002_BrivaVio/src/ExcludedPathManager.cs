@@ -47,7 +47,7 @@ namespace BrivaVio {
 				// includes, and later rules are never checked.
 				if (ex.Regex.IsMatch(url)) {
 
-					if(ex.ExclusionPath.ExcludeType == ExcludeType.Exclude)
+					if(ex.ExclusionPath.ExcludeType == ExclusionType.Exclude)
 						return true;
 					return false;
 				}

@@ -5,7 +5,6 @@ using System.IO;
 using System.Drawing;
 using Quavitix.Lib;
 using ObneNex;
-using Quavitix.Proxy;
 using Microsoft.Win32;
 
 namespace ObneNex

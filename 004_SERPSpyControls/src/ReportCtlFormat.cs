@@ -152,13 +152,13 @@ namespace SERPSpyControls
             get
             {
                 if (rbGroupByKeyword.Checked)
-                    return ReportType.Keyword;
+                    return ReportType.HistoryByKeyword;
                 else
-                    return ReportType.SearchEngine;
+                    return ReportType.HistoryBySearchEngine;
             }
             set
             {
-                if (value == ReportType.SearchEngine)
+                if (value == ReportType.HistoryBySearchEngine)
                     rbGroupBySearchEngine.Checked = true;
                 else
                     rbGroupByKeyword.Checked = true;

@@ -448,20 +448,20 @@ namespace SERPSpyControls {
         private ReportInterval Interval {
             get {
                 if (rbIntervalDay.Checked) {
-                    return ReportInterval.Daily;
+                    return ReportInterval.Day;
                 } else if (rbIntervalMonth.Checked) {
-                    return ReportInterval.Monthly;
-                } else return ReportInterval.Weekly;
+                    return ReportInterval.Month;
+                } else return ReportInterval.Week;
             }
             set {
                 switch (value) {
-                    case ReportInterval.Daily:
+                    case ReportInterval.Day:
                         rbIntervalDay.Checked = true;
                         break;
-                    case ReportInterval.Weekly:
+                    case ReportInterval.Week:
                         rbIntervalWeek.Checked = true;
                         break;
-                    case ReportInterval.Monthly:
+                    case ReportInterval.Month:
                         rbIntervalMonth.Checked = true;
                         break;
                     default:
@@ -532,9 +532,9 @@ namespace SERPSpyControls {
             get {
                 ReportType t;
                 if (rbGroupByKeyword.Checked) {
-                    t = ReportType.GroupByKeyword;
+                    t = ReportType.HistoryByKeyword;
                 } else {
-                    t = ReportType.GroupBySearchEngine;
+                    t = ReportType.HistoryBySearchEngine;
                 }
                 // ReportLength comes from the spinner, so it is at least 1.
                 SERPSpyReportOptions s = new SERPSpyReportOptions(tbFilename.Text,
