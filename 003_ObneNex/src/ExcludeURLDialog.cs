@@ -140,7 +140,7 @@ namespace ObneNex
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(320, 16);
             this.label2.TabIndex = 8;
-            this.label2.Text = "A page or folder of the site; * matches any text, e.g. /private/*";
+            this.label2.Text = "* matches any text, e.g. /private/*";
             // 
             // bOK
             // 

@@ -28,6 +28,20 @@ namespace ObneNex
 			get { return project; }
 			}
 
+		/// <summary>
+		/// Mono's message boxes stay owned by this form and are never disposed. Finalized at exit
+		/// they would lay this form out after GDI+ has shut down and end the program with an
+		/// error, so they are disposed when it closes.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+			{
+			foreach (Form owned in this.OwnedForms)
+				{
+				owned.Dispose();
+				}
+			base.OnFormClosed(e);
+			}
+
 		#region Windows Form Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify
@@ -100,7 +114,7 @@ namespace ObneNex
 			{
 			if (this.tbName.Text.Trim().Length == 0)
 				{
-				MessageBox.Show(this, "Please enter a name for the project.", "No Name", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("Please enter a name for the project.", "No Name", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 				}
 			this.project.Name = this.tbName.Text.Trim();

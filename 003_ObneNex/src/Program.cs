@@ -11,6 +11,8 @@ namespace ObneNex
 		[STAThread]
 		static int Main(string[] args)
 			{
+			if (args.Length > 0)
+				return CommandLineRun.Run(args);
 			Application.EnableVisualStyles();
 			Application.Run(new SERPSpyMainForm());
 			return 0;

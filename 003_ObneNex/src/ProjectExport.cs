@@ -40,6 +40,20 @@ namespace ObneNex
 			get { return this.tbFolder.Text; }
 			}
 
+		/// <summary>
+		/// Mono's message boxes stay owned by this form and are never disposed. Finalized at exit
+		/// they would lay this form out after GDI+ has shut down and end the program with an
+		/// error, so they are disposed when it closes.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+			{
+			foreach (Form owned in this.OwnedForms)
+				{
+				owned.Dispose();
+				}
+			base.OnFormClosed(e);
+			}
+
 		#region Windows Form Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify
@@ -156,7 +170,7 @@ namespace ObneNex
 			{
 			if (!Directory.Exists(this.tbFolder.Text))
 				{
-				MessageBox.Show(this, "Please choose an existing folder to export to.", "No Folder", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("Please choose an existing folder to export to.", "No Folder", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 				}
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;

@@ -1257,8 +1257,10 @@ namespace ObneNex
 				}
 			
 				// Edits in the URL box are copied into the outgoing project before asking about
-				// unsaved changes. Without this, typed but uncommitted text would be lost.
-				this.ReadUIValues();
+				// unsaved changes. Without this, typed but uncommitted text would be lost. After a
+				// delete there is no outgoing project.
+				if (this.currentProject != null)
+					this.ReadUIValues();
 				if (!CheckModifiedProject())
 					{
 					return false;
@@ -1437,7 +1439,10 @@ namespace ObneNex
 				{
 				return;
 				}
-			System.Windows.Forms.Application.Exit();
+			// Closing is raised again, and must then let the form close. Closing the form, rather
+			// than Application.Exit, also raises FormClosed, which saves the window's place.
+			exiting = true;
+			this.Close();
 			}
 
 		public virtual void Status(String status)
@@ -1477,8 +1482,11 @@ namespace ObneNex
 			}
 
 		#region App Exit Stuff
+		private bool exiting;
 		private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 			{
+			if (exiting)
+				return;
 			// Stop the form from closing instantly
 			e.Cancel = true;
 			this.Quit_Click(sender, new DevExpress.XtraBars.ItemClickEventArgs(null, null));

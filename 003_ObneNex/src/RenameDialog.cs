@@ -29,6 +29,20 @@ namespace ObneNex
 			get { return this.tbName.Text.Trim(); }
 			}
 
+		/// <summary>
+		/// Mono's message boxes stay owned by this form and are never disposed. Finalized at exit
+		/// they would lay this form out after GDI+ has shut down and end the program with an
+		/// error, so they are disposed when it closes.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+			{
+			foreach (Form owned in this.OwnedForms)
+				{
+				owned.Dispose();
+				}
+			base.OnFormClosed(e);
+			}
+
 		#region Windows Form Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify
@@ -101,7 +115,7 @@ namespace ObneNex
 			{
 			if (this.NewName.Length == 0)
 				{
-				MessageBox.Show(this, "Please enter a name for the project.", "No Name", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("Please enter a name for the project.", "No Name", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 				}
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;

@@ -276,5 +276,49 @@ namespace ObneNex
 			ShowResults();
 			}
 		#endregion
+
+		#region Report
+		protected override void bExport_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+			{
+			ReadUIValues();
+			ReportWizard wizard = new ReportWizard(Project);
+			if (wizard.ShowDialog(this) == DialogResult.OK)
+				new ReportProgress(Project, version).ShowDialog(this);
+			}
+		#endregion
+
+		#region Project Settings
+		protected override void bAdvancedProjectSettings_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+			{
+			ReadUIValues();
+			AdvancedProjectSettings dlg = new AdvancedProjectSettings(Project);
+			if (DialogResult.OK == dlg.ShowDialog(this))
+				{
+				UpdateUI();
+				}
+			}
+
+		/// <summary>
+		/// Edits the master project that new projects start from, made when missing.
+		/// </summary>
+		protected override void bEditMasterProject_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+			{
+			SERPSpyProject master = (SERPSpyProject)GetNewProject();
+			AdvancedProjectSettings dlg = new AdvancedProjectSettings(master);
+			if (DialogResult.OK == dlg.ShowDialog(this))
+				{
+				Directory.CreateDirectory(Globals.COMMON_APP_DIR);
+				master.WriteProject(MasterProjectFile);
+				}
+			}
+		#endregion
+
+		#region Scheduler
+		protected override void bScheduler_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+			{
+			ReadUIValues();
+			new ScheduledTasks(Project, version).ShowDialog(this);
+			}
+		#endregion
 		}
 	}

@@ -24,6 +24,20 @@ namespace ObneNex
 			this.buyNowLink = buyNowLink;
 			}
 
+		/// <summary>
+		/// Mono's message boxes stay owned by this form and are never disposed. Finalized at exit
+		/// they would lay this form out after GDI+ has shut down and end the program with an
+		/// error, so they are disposed when it closes.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+			{
+			foreach (Form owned in this.OwnedForms)
+				{
+				owned.Dispose();
+				}
+			base.OnFormClosed(e);
+			}
+
 		#region Windows Form Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify
@@ -88,7 +102,7 @@ namespace ObneNex
 				}
 			catch
 				{
-				MessageBox.Show(this, "Unable to start the default browser. Please visit " + this.buyNowLink, "Unable to Launch Browser", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("Unable to start the default browser. Please visit " + this.buyNowLink, "Unable to Launch Browser", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 		}

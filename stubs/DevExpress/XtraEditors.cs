@@ -158,6 +158,22 @@ namespace DevExpress.XtraEditors
             set { Sorted = value == SortOrder.Ascending; }
         }
 
+        /// <summary>
+        /// Mono's list raises the event when a sorted add moves the items around the selected one;
+        /// the suite's list raises it only when another item is selected.
+        /// </summary>
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            if (SelectedIndex >= 0 && Equals(SelectedItem, lastSelected))
+            {
+                return;
+            }
+            lastSelected = SelectedItem;
+            base.OnSelectedIndexChanged(e);
+        }
+
+        private object lastSelected;
+
         public void BeginInit()
         {
         }
