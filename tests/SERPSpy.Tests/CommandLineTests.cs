@@ -27,22 +27,7 @@ namespace SERPSpy.Tests
         /// </summary>
         private void WriteProjectAndEngine()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            HttpListener http = new HttpListener();
-            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            http.Start();
-            Serve(delegate
-            {
-                HttpListenerContext context = http.GetContext();
-                byte[] page = Encoding.UTF8.GetBytes("<li><a href=\"http://www.shop.example/\">Shop</a><p>Shoes</p></li>");
-                context.Response.OutputStream.Write(page, 0, page.Length);
-                context.Response.Close();
-            });
-            Assert.True(new SearchEngineTemplate("Local", "<li><a href=\"#URL#\">#TITLE#</a><p>#DESC#</p></li>",
-                "http://127.0.0.1:" + port + "/search?q=#QUERY#", 10, "", SearchEngineTemplate.TemplateType.Wildcard).Save());
+            LocalEngine.Start("Local", query => LocalEngine.Page("http://www.shop.example/"));
 
             SERPSpyProject project = new SERPSpyProject();
             project.RootURL = "http://www.shop.example/";
@@ -62,7 +47,7 @@ namespace SERPSpy.Tests
         {
             TcpListener smtp = new TcpListener(IPAddress.Loopback, 0);
             smtp.Start();
-            Serve(delegate
+            LocalEngine.Serve(delegate
             {
                 using (TcpClient client = smtp.AcceptTcpClient())
                 {
@@ -88,14 +73,6 @@ namespace SERPSpy.Tests
             config.EmailServer = "127.0.0.1:" + ((IPEndPoint)smtp.LocalEndpoint).Port;
             config.EmailSender = "ranks@test.example";
             Assert.True(config.SaveSettings(Globals.CONFIG_FILENAME));
-        }
-
-        /// <summary>
-        /// Repeats one request or session on a background thread for the rest of the test run.
-        /// </summary>
-        private static void Serve(ThreadStart once)
-        {
-            new Thread(delegate () { try { while (true) once(); } catch (Exception) { } }) { IsBackground = true }.Start();
         }
 
         [Fact]

@@ -18,7 +18,6 @@ namespace SERPSpy.Tests
 
         public SchedulerTests()
         {
-            File.Delete(TasksFile);
             File.WriteAllText(Path.Combine(Globals.USER_TEMPLATE_DIR, "Local.ist"), "");
             File.WriteAllText(Path.Combine(Globals.USER_TEMPLATE_DIR, "Other.ist"), "");
         }

@@ -1,7 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
+using Quavitix.SERPSpy;
 using Quavitix.SERPSpy.Lib;
 using Xunit;
 
@@ -17,7 +22,7 @@ namespace SERPSpy.Tests
     /// </summary>
     internal sealed class ModalAnswerer : IDisposable
     {
-        private readonly Timer timer = new Timer();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         private readonly List<Form> handled = new List<Form>();
         private Form busy;
         public readonly List<string> Captions = new List<string>();
@@ -140,6 +145,56 @@ namespace SERPSpy.Tests
     }
 
     /// <summary>
+    /// A search engine the test serves itself on 127.0.0.1, with the template that reads it.
+    /// </summary>
+    internal static class LocalEngine
+    {
+        /// <summary>
+        /// Serves, for the rest of the run, the page that pageFor gives for each request's query
+        /// string, counts the requests, and saves the template "name" that pages through it.
+        /// </summary>
+        public static void Start(string name, Func<string, string> pageFor, List<string> requests = null)
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            HttpListener http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            Serve(delegate
+            {
+                HttpListenerContext context = http.GetContext();
+                if (requests != null) lock (requests) requests.Add(context.Request.Url.Query);
+                byte[] page = Encoding.UTF8.GetBytes(pageFor(context.Request.Url.Query));
+                context.Response.OutputStream.Write(page, 0, page.Length);
+                context.Response.Close();
+            });
+            Assert.True(new SearchEngineTemplate(name, "<li><a href=\"#URL#\">#TITLE#</a><p>#DESC#</p></li>",
+                "http://127.0.0.1:" + port + "/search?q=#QUERY#&start=#LASTRESULT#", 10, "",
+                SearchEngineTemplate.TemplateType.Wildcard).Save());
+        }
+
+        /// <summary>
+        /// A result page listing the given URLs.
+        /// </summary>
+        public static string Page(params string[] urls)
+        {
+            StringBuilder page = new StringBuilder();
+            foreach (string url in urls) page.Append("<li><a href=\"" + url + "\">Title</a><p>Text</p></li>\n");
+            return page.ToString();
+        }
+
+        /// <summary>
+        /// Repeats one request or session on a background thread for the rest of the test run.
+        /// </summary>
+        public static void Serve(ThreadStart once)
+        {
+            new Thread(delegate () { try { while (true) once(); } catch (Exception) { } }) { IsBackground = true }.Start();
+        }
+    }
+
+    /// <summary>
     /// Gives each test an empty data folder: the projects, the keyword database and the
     /// templates of Globals.COMMON_APP_DIR.
     /// </summary>
@@ -158,7 +213,7 @@ namespace SERPSpy.Tests
                 string path = Path.Combine(Globals.COMMON_APP_DIR, dir);
                 if (Directory.Exists(path)) Directory.Delete(path, true);
             }
-            foreach (string file in new[] { Globals.MASTER_PROJ, "Config.cfg", "CustomEmail.txt" })
+            foreach (string file in new[] { Globals.MASTER_PROJ, "Config.cfg", "CustomEmail.txt", "Tasks.xml" })
             {
                 string path = Path.Combine(Globals.COMMON_APP_DIR, file);
                 if (File.Exists(path)) File.Delete(path);
