@@ -171,6 +171,20 @@ namespace ObneNex
 			get { return (SERPSpyProject)currentProject; }
 			}
 
+		/// <summary>
+		/// When the saved configuration asks for it, the start checks for a newer version and
+		/// speaks only when there is one.
+		/// </summary>
+		protected override void OnShown(EventArgs e)
+			{
+			base.OnShown(e);
+			SERPSpyConfig config = new SERPSpyConfig();
+			if (config.LoadSettings(Globals.CONFIG_FILENAME) && config.CheckForUpdates)
+				{
+				About.CheckForUpdates(version, true);
+				}
+			}
+
 		protected override string ProjectDir
 			{
 			get { return Path.Combine(Globals.COMMON_APP_DIR, "Projects"); }

@@ -115,6 +115,14 @@ namespace SERPSpy.Tests
             return null;
         }
 
+        /// <summary>
+        /// The text of one of Mono's message boxes.
+        /// </summary>
+        public static string MessageText(Form messageBox)
+        {
+            return Get<string>(messageBox, "msgbox_text");
+        }
+
         public static T Get<T>(object owner, string name)
         {
             for (Type type = owner.GetType(); type != null; type = type.BaseType)
