@@ -43,6 +43,14 @@ namespace ObneNex
 				Console.Error.WriteLine("Unable to read the project \"{0}\".", projectName);
 				return Globals.E_BADPROJ;
 				}
+			// The trial lists only the folder's first projects (QuavitixMainForm.LoadProjects),
+			// and runs no other.
+			FileInfo[] listed = new DirectoryInfo(Path.GetDirectoryName(projectFile)).GetFiles();
+			if (Array.FindIndex(listed, file => file.Name == Path.GetFileName(projectFile)) >= QuavitixMainForm.DEMO_PROJ_LIMIT)
+				{
+				Console.Error.WriteLine("This trial version runs only the first {0} projects.", QuavitixMainForm.DEMO_PROJ_LIMIT);
+				return Globals.E_NOT_REGISTERED;
+				}
 
 			// The same check as the window's Go, and the results saved as its Save does.
 			RankCheck rankCheck = new RankCheck(project, new RankCheck.StatusHandler(Console.WriteLine));

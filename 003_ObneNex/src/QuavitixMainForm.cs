@@ -13,7 +13,7 @@ namespace ObneNex
 		{
 		protected const string PROJ_DEFAULT = "Default";
 		protected const char PATH_SEPERATOR =  '\\';
-		private const int DEMO_PROJ_LIMIT = 2;
+		internal const int DEMO_PROJ_LIMIT = 2;
 
 		protected Thread crawlerThread;
 		protected QuavitixProject currentProject;

@@ -76,9 +76,16 @@ namespace SERPSpy.Tests
         }
 
         [Fact]
-        public void MissingProjectExitsWithBadProject()
+        public void MissingOrUnlistedProjectIsRefused()
         {
             Assert.Equal(Globals.E_BADPROJ, CommandLineRun.Run(new[] { "-project=Nowhere" }));
+
+            // The trial window lists two projects; the run takes no third.
+            string dir = Path.Combine(Globals.COMMON_APP_DIR, "Projects");
+            Directory.CreateDirectory(dir);
+            foreach (string name in new[] { "a", "b", "c" }) new SERPSpyProject().WriteProject(Path.Combine(dir, name + ".proj"));
+            string third = Path.GetFileNameWithoutExtension(new DirectoryInfo(dir).GetFiles()[2].Name);
+            Assert.Equal(Globals.E_NOT_REGISTERED, CommandLineRun.Run(new[] { "-project=" + third }));
         }
 
         [Fact]
