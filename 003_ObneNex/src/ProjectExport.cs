@@ -8,7 +8,7 @@ namespace ObneNex
 	/// Lets the user tick the projects to export and choose the folder they are copied to. OK
 	/// is refused until the folder exists.
 	/// </summary>
-	public class ProjectExport : System.Windows.Forms.Form
+	public class ProjectExport : QuavitixDialog
 		{
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.CheckedListBox clbProjects;
@@ -38,20 +38,6 @@ namespace ObneNex
 		public string ExportFolder
 			{
 			get { return this.tbFolder.Text; }
-			}
-
-		/// <summary>
-		/// Mono's message boxes stay owned by this form and are never disposed. Finalized at exit
-		/// they would lay this form out after GDI+ has shut down and end the program with an
-		/// error, so they are disposed when it closes.
-		/// </summary>
-		protected override void OnFormClosed(FormClosedEventArgs e)
-			{
-			foreach (Form owned in this.OwnedForms)
-				{
-				owned.Dispose();
-				}
-			base.OnFormClosed(e);
 			}
 
 		#region Windows Form Designer generated code

@@ -7,7 +7,7 @@ namespace ObneNex
 	/// Asks for a new project name, for Rename and Save As. OK with an empty name is refused and
 	/// the dialog stays open.
 	/// </summary>
-	public class RenameDialog : System.Windows.Forms.Form
+	public class RenameDialog : QuavitixDialog
 		{
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.TextBox tbName;
@@ -27,20 +27,6 @@ namespace ObneNex
 		public string NewName
 			{
 			get { return this.tbName.Text.Trim(); }
-			}
-
-		/// <summary>
-		/// Mono's message boxes stay owned by this form and are never disposed. Finalized at exit
-		/// they would lay this form out after GDI+ has shut down and end the program with an
-		/// error, so they are disposed when it closes.
-		/// </summary>
-		protected override void OnFormClosed(FormClosedEventArgs e)
-			{
-			foreach (Form owned in this.OwnedForms)
-				{
-				owned.Dispose();
-				}
-			base.OnFormClosed(e);
 			}
 
 		#region Windows Form Designer generated code

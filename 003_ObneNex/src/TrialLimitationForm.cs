@@ -8,7 +8,7 @@ namespace ObneNex
 	/// Tells the user about a limit of the trial and offers the Buy Now page. Closing it leaves
 	/// the limit in force.
 	/// </summary>
-	public class TrialLimitationForm : System.Windows.Forms.Form
+	public class TrialLimitationForm : QuavitixDialog
 		{
 		private System.Windows.Forms.Label lMessage;
 		private System.Windows.Forms.Button bBuyNow;
@@ -22,20 +22,6 @@ namespace ObneNex
 			this.Text = version.ProductName() + " Trial";
 			this.lMessage.Text = message;
 			this.buyNowLink = buyNowLink;
-			}
-
-		/// <summary>
-		/// Mono's message boxes stay owned by this form and are never disposed. Finalized at exit
-		/// they would lay this form out after GDI+ has shut down and end the program with an
-		/// error, so they are disposed when it closes.
-		/// </summary>
-		protected override void OnFormClosed(FormClosedEventArgs e)
-			{
-			foreach (Form owned in this.OwnedForms)
-				{
-				owned.Dispose();
-				}
-			base.OnFormClosed(e);
 			}
 
 		#region Windows Form Designer generated code
