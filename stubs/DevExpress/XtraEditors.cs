@@ -159,12 +159,13 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>
-        /// Mono's list raises the event when a sorted add moves the items around the selected one;
-        /// the suite's list raises it only when another item is selected.
+        /// Mono's list raises the event when a sorted add moves the items around the selected one,
+        /// first with no selection and then with the same item; the suite's list raises it only
+        /// when another item is selected.
         /// </summary>
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
-            if (SelectedIndex >= 0 && Equals(SelectedItem, lastSelected))
+            if (SelectedIndex < 0 || Equals(SelectedItem, lastSelected))
             {
                 return;
             }
