@@ -1418,6 +1418,7 @@ namespace ObneNex
 
 		protected virtual void SaveAs_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 			{
+			this.ReadUIValues();
 			RenameDialog dlg = new RenameDialog("Project Save As");
 			if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.Cancel)
 				{
@@ -1490,6 +1491,7 @@ namespace ObneNex
 			// Stop the form from closing instantly
 			e.Cancel = true;
 			this.Quit_Click(sender, new DevExpress.XtraBars.ItemClickEventArgs(null, null));
+			e.Cancel = !exiting;
 			}
 		#endregion
 
