@@ -67,7 +67,17 @@ namespace ObneNex
 					if (!firstQuery)
 						Wait((int)(project.CrawlerDelay * 1000));
 					firstQuery = false;
-					SERPSpyResult found = CheckKeyword(template, keyword, checker);
+					SERPSpyResult found;
+					try
+						{
+						found = CheckKeyword(template, keyword, checker);
+						}
+					catch (OperationCanceledException)
+						{
+						// Stop came before this keyword's search ended: it is neither listed nor
+						// recorded.
+						return results.ToArray();
+						}
 					if (found == null)
 						found = new SERPSpyResult(engine, keyword, string.Empty, string.Empty, string.Empty, -1,
 							template.GetQueryURL(keyword, 1, 0), 0, 0);
@@ -83,15 +93,18 @@ namespace ObneNex
 
 		/// <summary>
 		/// Pages through the engine's results up to the project's search limit and gives the first
-		/// result inside the project's root, alternate URLs and domain aliases, or null.
+		/// result inside the project's root, alternate URLs and domain aliases, or null. Stop before
+		/// a page is read throws OperationCanceledException.
 		/// </summary>
 		private SERPSpyResult CheckKeyword(SearchEngineTemplate template, string keyword, PathChecker checker)
 			{
 			int seen = 0;
-			for (int page = 1; seen < project.SearchLimit && !stopRequested; page++)
+			for (int page = 1; seen < project.SearchLimit; page++)
 				{
 				if (page > 1)
 					Wait(project.InterpageDelay * 1000);
+				if (stopRequested)
+					throw new OperationCanceledException();
 				string url = template.GetQueryURL(keyword, page, seen);
 				status(string.Format("Checking \"{0}\" on {1}, page {2}...", keyword, template.Name, page));
 				string body;

@@ -80,5 +80,23 @@ namespace SERPSpy.Tests
             Assert.Equal(11, found.Position);
             Assert.Equal("http://www.alias.example/shoes.html", found.URL);
         }
+
+        [Fact]
+        public void StopLeavesOutTheKeywordWhoseSearchItCutShort()
+        {
+            string[] tenOthers = Enumerable.Range(1, 10).Select(i => "http://www.other.example/" + i).ToArray();
+            LocalEngine.Start("Local", query => query.Contains("shoes")
+                ? LocalEngine.Page("http://www.shop.example/shoes.html")
+                : LocalEngine.Page(tenOthers));
+            SERPSpyProject project = Project("shoes", "boots", "hats");
+            project.SearchLimit = 20;
+            RankCheck check = null;
+            // Stop comes while the first of the two pages for "boots" is read.
+            check = new RankCheck(project, status => { if (status.Contains("\"boots\"")) check.Stop(); });
+
+            Assert.Equal(new[] { "shoes" }, check.Run().Select(result => result.Keyword));
+            Assert.Single(check.Changes);
+            Assert.Null(new KeywordDatabase(project).GetKeywordHistory("boots").GetNearestEntry(System.DateTime.Now, "Local"));
+        }
     }
 }
