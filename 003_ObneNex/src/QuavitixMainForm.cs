@@ -1440,8 +1440,9 @@ namespace ObneNex
 				{
 				return;
 				}
-			// Closing is raised again, and must then let the form close. Closing the form, rather
-			// than Application.Exit, also raises FormClosed, which saves the window's place.
+			// From the menu, Closing is raised again and must then let the form close; from the
+			// close button, Form1_Closing lets its own close go on. Either way FormClosed follows and
+			// saves the window's place.
 			exiting = true;
 			this.Close();
 			}
