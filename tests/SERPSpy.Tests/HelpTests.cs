@@ -30,7 +30,7 @@ namespace SERPSpy.Tests
             QuavitixVersion version = new QuavitixVersion();
             try
             {
-                ObneNex.Properties.Settings.Default.UpdateURL = new System.Uri(file).AbsoluteUri;
+                ObneNex.Properties.Settings.Default["UpdateURL"] = new System.Uri(file).AbsoluteUri;
                 using (new ModalAnswerer(box => { said.Add(Ui.MessageText(box)); box.DialogResult = DialogResult.OK; return true; }))
                 {
                     File.WriteAllText(file, "99.0\n");
@@ -45,7 +45,7 @@ namespace SERPSpy.Tests
             }
             finally
             {
-                ObneNex.Properties.Settings.Default.UpdateURL = saved;
+                ObneNex.Properties.Settings.Default["UpdateURL"] = saved;
                 File.Delete(file);
             }
             Assert.Equal(3, said.Count);

@@ -60,21 +60,31 @@ namespace SERPSpy.Tests
                         return true;
                     }))
                 {
-                    // An empty name is refused, then the second project is made; a third is not.
+                    TextBox url = Ui.Get<TextBox>(form, "tbURL");
+                    TextBox keywords = Ui.Get<TextBox>(form, "tbKeywords");
+                    url.Text = "http://www.alpha-shoes.example/";
+                    keywords.Text = "running shoes\r\nleather boots";
+                    Ui.Click(form, "Save");
+
+                    // An empty name is refused, then the second project is made blank, written and
+                    // selected with no question; a third is not made.
                     Ui.Click(form, "New Project");
                     Assert.Equal(new[] { "Default", "Second" }, Listed(form));
+                    Assert.Equal("Second", list.SelectedItem);
+                    Assert.Equal("", url.Text + keywords.Text);
+                    SERPSpyProject second = new SERPSpyProject();
+                    Assert.True(second.ReadProject(Path.Combine(ProjectDir, "Second.proj")));
+                    Assert.Equal("", second.RootURL + string.Join("", second.Keywords));
+                    Assert.DoesNotContain("Unsaved Changes", answerer.Captions);
                     Ui.Click(form, "New Project");
                     Assert.Contains("No Name", answerer.Captions);
                     Assert.Contains("Rank Reporter Trial", answerer.Captions);
                     Assert.Equal(2, Listed(form).Length);
 
-                    Ui.Get<TextBox>(form, "tbURL").Text = "http://www.alpha-shoes.example/";
-                    Ui.Get<TextBox>(form, "tbKeywords").Text = "running shoes\r\nleather boots";
-                    Ui.Click(form, "Save");
                     list.SelectedItem = "Default";
-                    Assert.Equal("", Ui.Get<TextBox>(form, "tbKeywords").Text);
+                    Assert.Equal(new[] { "running shoes", "leather boots" }, keywords.Lines);
                     list.SelectedItem = "Second";
-                    Assert.Equal(new[] { "running shoes", "leather boots" }, Ui.Get<TextBox>(form, "tbKeywords").Lines);
+                    Assert.Equal("", keywords.Text);
 
                     name = "Renamed";
                     Ui.Click(form, "Rename Current Project");
@@ -86,8 +96,16 @@ namespace SERPSpy.Tests
                     Ui.Click(form, "Delete Current Project");
                     Assert.Contains("Cannot Delete", answerer.Captions);
 
+                    // Save As writes the keywords on screen under the new name.
+                    name = "Shoes Copy";
+                    keywords.Text = "sandals";
+                    Ui.Click(form, "Save Project As...");
+                    Assert.Equal("Shoes Copy", list.SelectedItem);
+                    Assert.True(second.ReadProject(Path.Combine(ProjectDir, "Shoes Copy.proj")));
+                    Assert.Equal(new[] { "sandals" }, second.Keywords);
+
                     // Exit with unsaved changes asks first; Cancel keeps the window.
-                    Ui.Get<TextBox>(form, "tbKeywords").Text = "changed";
+                    keywords.Text = "changed";
                     Ui.Click(form, "Exit");
                     Assert.Contains("Unsaved Changes", answerer.Captions);
                     Assert.True(form.Visible);
@@ -96,8 +114,9 @@ namespace SERPSpy.Tests
         }
 
         [Fact]
-        public void WindowSizeAndPlaceAreSavedOnCloseAndRestored()
+        public void WindowSizeAndPlaceAreSavedOnExitOrCloseAndRestored()
         {
+            string updateAddress = ObneNex.Properties.Settings.Default.UpdateURL;
             using (SERPSpyMainForm form = new SERPSpyMainForm())
             using (ModalAnswerer answerer = ModalAnswerer.Always(DialogResult.No))
             {
@@ -107,12 +126,29 @@ namespace SERPSpy.Tests
                 Ui.Click(form, "Exit");
                 Assert.False(form.Visible);
             }
+            // Each next start reads what the last one saved.
+            ObneNex.Properties.Settings.Default.Reload();
             using (SERPSpyMainForm form = new SERPSpyMainForm())
+            using (ModalAnswerer answerer = ModalAnswerer.Always(DialogResult.No))
             {
                 form.Show();
                 Assert.Equal(new Point(60, 40), form.Location);
                 Assert.Equal(new Size(820, 680), form.Size);
+                // The title bar's close button, with unsaved changes not saved.
+                form.Location = new Point(90, 70);
+                Ui.Get<TextBox>(form, "tbKeywords").Text = "changed";
+                form.Close();
+                Assert.Contains("Unsaved Changes", answerer.Captions);
+                Assert.False(form.Visible);
             }
+            ObneNex.Properties.Settings.Default.Reload();
+            using (SERPSpyMainForm form = new SERPSpyMainForm())
+            {
+                form.Show();
+                Assert.Equal(new Point(90, 70), form.Location);
+            }
+            // The update check's address is not saved over with the window's place.
+            Assert.Equal(updateAddress, ObneNex.Properties.Settings.Default.UpdateURL);
         }
     }
 }

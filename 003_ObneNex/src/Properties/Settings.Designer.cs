@@ -85,15 +85,12 @@ namespace ObneNex.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://www.vendor.example/version.txt")]
         public string UpdateURL {
             get {
                 return ((string)(this["UpdateURL"]));
-            }
-            set {
-                this["UpdateURL"] = value;
             }
         }
     }
