@@ -54,7 +54,8 @@ namespace ObneNex
 			this.reportCtl.Keywords = project.Keywords;
 			this.reportCtl.ReportOptions = project.ReportOptions;
 			// Options without keywords stand for all of them.
-			this.reportCtl.CheckedKeywords = project.ReportOptions.Keywords.Length > 0 ? project.ReportOptions.Keywords : project.Keywords;
+			if (project.ReportOptions.Keywords.Length == 0)
+				this.reportCtl.CheckedKeywords = project.Keywords;
 			config.LoadSettings(Globals.CONFIG_FILENAME);
 			this.tbServer.Text = config.EmailServer;
 			this.tbSender.Text = config.EmailSender;

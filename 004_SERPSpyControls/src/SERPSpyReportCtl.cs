@@ -558,6 +558,9 @@ namespace SERPSpyControls {
                 tbFilename.Text = value.OutputFilename;
                 cbIncludeGraphs.Checked = value.IncludeGraphs;
                 CheckedSearchEngines = value.SearchEngines;
+                CheckedKeywords = value.Keywords;
+                rbGroupByKeyword.Checked = value.ReportType == ReportType.HistoryByKeyword;
+                rbGroupBySearchEngine.Checked = !rbGroupByKeyword.Checked;
             }
         }
 

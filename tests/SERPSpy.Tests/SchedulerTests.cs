@@ -67,7 +67,7 @@ namespace SERPSpy.Tests
             string file = Path.Combine(Path.GetTempPath(), "sch report #DATE#.csv");
             project.ReportOptions = new SERPSpyReportOptions(file, new[] { "Local" },
                 new[] { "red shoes", "green hats" }, 3, ReportInterval.Day, ReportFormat.CSV,
-                ReportType.HistoryByKeyword, false);
+                ReportType.HistoryBySearchEngine, false);
 
             ScheduledTask[] tasks = MakeTask(project, form =>
             {
@@ -91,7 +91,7 @@ namespace SERPSpy.Tests
             Assert.Equal(3, read.ReportLength);
             Assert.Equal(ReportInterval.Day, read.Interval);
             Assert.Equal(ReportFormat.CSV, read.Format);
-            Assert.Equal(ReportType.HistoryByKeyword, read.ReportType);
+            Assert.Equal(ReportType.HistoryBySearchEngine, read.ReportType);
             Assert.False(read.IncludeGraphs);
         }
 
