@@ -75,12 +75,12 @@ namespace BrivaVio
 				//Outer, so we don't need to worry about IndexOf nonsense.
 				try
 				{
-					// Index 1 is checked before index 0, so a one-character name throws here and
-					// is replaced by a question mark.
-					if (outer.Groups[ESC_GROUP].Value[1] == 'x' || outer.Groups[ESC_GROUP].Value[1] == 'X')
+					// Only a numeric reference is read as hex, so a name such as "exist" is looked
+					// up below.
+					if (outer.Groups[ESC_GROUP].Value[0] == '#' && (outer.Groups[ESC_GROUP].Value[1] == 'x' || outer.Groups[ESC_GROUP].Value[1] == 'X'))
 					{
-						// "#xHH" gives one byte and longer hex forms give two bytes, decoded with
-						// the caller's encoding; any hex digits past the first four are ignored.
+						// "#xHH" gives one byte, decoded with the caller's encoding; longer hex
+						// forms are a code point, and above FFFF come out as a question mark.
 						if (outer.Groups[ESC_GROUP].Value.Length == 4)
 						{
 							retVal.Append( enc.GetChars( 
@@ -89,11 +89,7 @@ namespace BrivaVio
 						}
 						else
 						{
-							retVal.Append( enc.GetChars( 
-								new byte[] { byte.Parse(outer.Groups[ESC_GROUP].Value.Substring(2,2), NumberStyles.HexNumber),
-											 byte.Parse(outer.Groups[ESC_GROUP].Value.Substring(4,2), NumberStyles.HexNumber)
-											}
-								) );
+							retVal.Append( System.Convert.ToChar( int.Parse(outer.Groups[ESC_GROUP].Value.Substring(2), NumberStyles.HexNumber) ) );
 						}
 					}
 					else if (outer.Groups[ESC_GROUP].Value[0] == '#')
@@ -170,6 +166,7 @@ namespace BrivaVio
 				}
 			}
 
+			escapeFile.Close();
 			return retVal;
 		}
 	}

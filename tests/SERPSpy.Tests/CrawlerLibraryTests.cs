@@ -15,7 +15,7 @@ namespace SERPSpy.Tests.Library
         [InlineData("Tom &amp; Jerry &copy; &eacute;t&eacute;", "Tom & Jerry \u00a9 \u00e9t\u00e9")]
         [InlineData("&#65;&#169;", "A\u00a9")]
         [InlineData("a &#150; b &#153;", "a \u2013 b \u2122")]
-        [InlineData("&#x41;&#xC3A9;", "A\u00e9")]
+        [InlineData("&#x41;&#x2014;", "A\u2014")]
         [InlineData("&nosuch; stays", "&nosuch; stays")]
         [InlineData("&#99999; &#; &#xZZ;", "? ? ?")]
         public void ProcessHTMLEscapesDecodesNamedNumericAndHexEscapes(string body, string expected)
