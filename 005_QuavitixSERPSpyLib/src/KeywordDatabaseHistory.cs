@@ -41,8 +41,9 @@ namespace Quavitix.SERPSpy.Lib
 		}
 		public bool Save()
 		{
-			// Writes only engines loaded or added in memory; other files stay as they are. Write
-			// errors are swallowed and true is always returned.
+			// Writes only engines loaded or added in memory; other files stay as they are. A write
+			// error moves on to the next engine and makes the result false.
+			bool saved = true;
 			foreach(string engine in searchEngineHistories.Keys)
 			{
 				//get file name
@@ -52,20 +53,21 @@ namespace Quavitix.SERPSpy.Lib
 
 				try
 				{
-					StreamWriter sw = new StreamWriter(File.OpenWrite(filename));
-					foreach(KeywordDatabaseEntry kde in (ArrayList)searchEngineHistories[engine]) 
+					using (StreamWriter sw = new StreamWriter(File.Create(filename)))
 					{
-						sw.WriteLine(kde.ToString());
+						foreach(KeywordDatabaseEntry kde in (ArrayList)searchEngineHistories[engine]) 
+						{
+							sw.WriteLine(kde.ToString());
+						}
 					}
-					sw.Close();
 				}
 
 				catch
 				{
-
+					saved = false;
 				}
 			}
-			return true;
+			return saved;
 		}
 
 		private void LoadIfNecessary(string searchEngine)
@@ -75,20 +77,23 @@ namespace Quavitix.SERPSpy.Lib
 			string filename =  Path.Combine(dirname,searchEngine + '.' + "hst");
 			//read the entries--read them all into memory
 			ArrayList al = new ArrayList();
-			// A missing file gives an empty list, and a malformed line stops reading but keeps the
-			// earlier entries. The list is cached either way, so the file is never read again.
+			// A missing file gives an empty list, and a malformed line is skipped so that the
+			// entries after it are kept. The list is cached, so the file is never read again.
 			try
 			{
-				TextReader tr = new StreamReader(File.OpenRead(filename));
-					
-				string temp = tr.ReadLine();
-				while(temp != null)
+				using (TextReader tr = new StreamReader(File.OpenRead(filename)))
 				{
-					al.Add(KeywordDatabaseEntry.FromString(temp,this.keyword,searchEngine));
-					temp = tr.ReadLine();
+					string temp = tr.ReadLine();
+					while(temp != null)
+					{
+						try
+						{
+							al.Add(KeywordDatabaseEntry.FromString(temp,this.keyword,searchEngine));
+						}
+						catch {}
+						temp = tr.ReadLine();
+					}
 				}
-
-				tr.Close();
 			}
 			catch
 			{}

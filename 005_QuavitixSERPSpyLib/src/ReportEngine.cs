@@ -105,21 +105,22 @@ namespace Quavitix.SERPSpy.Lib
             options.ExpandFilename();
 
             // ExpandFilename must run before either generator, because both write to
-            // ExpandedOutputFilename. A format outside this switch produces no file, yet true is
-            // still returned.
+            // ExpandedOutputFilename. A cancelled run returns false. A format outside this switch
+            // produces no file, yet true is still returned.
+            bool written = true;
             switch (options.Format)
             {
                 case ReportFormat.PDF:
                 case ReportFormat.Excel:
-                    GeneratePDForExcel();
+                    written = GeneratePDForExcel();
                     break;
 
                 case ReportFormat.CSV:
-                    GenerateCSV();
+                    written = GenerateCSV();
                     break;
             }
 
-            return true;
+            return written;
         }
 
         /// <summary>
@@ -238,6 +239,9 @@ namespace Quavitix.SERPSpy.Lib
                     else
                         report.ExportToPdf(options.ExpandedOutputFilename);
                 }
+
+                if (logo != null)
+                    logo.Dispose();
             }
             catch (System.Exception)
             {
@@ -302,7 +306,7 @@ namespace Quavitix.SERPSpy.Lib
         /// <summary>
         /// Generates a comma seperated value file
         /// </summary>
-        private void GenerateCSV()
+        private bool GenerateCSV()
         {
 
             // Aggregate data from the keyword database into an intermediate 
@@ -350,6 +354,11 @@ namespace Quavitix.SERPSpy.Lib
                             sorter.Add(entry);
                         }
 
+                        // As on the PDF path, a cancel before the file is opened writes nothing.
+                        if (requestCancel)
+                        {
+                            return false;
+                        }
                     }
 
                 }
@@ -393,7 +402,11 @@ namespace Quavitix.SERPSpy.Lib
                     writer.Write(se);
                     writer.Write(",");
 
-                    writer.Write(keyword);
+                    // A keyword holding a comma or a quote is quoted, so it stays one column.
+                    if (keyword.IndexOfAny(new char[] { ',', '"' }) >= 0)
+                        writer.Write("\"" + keyword.Replace("\"", "\"\"") + "\"");
+                    else
+                        writer.Write(keyword);
                     writer.Write(",");
 
                     i = uniqueDates.Count;
@@ -420,6 +433,7 @@ namespace Quavitix.SERPSpy.Lib
             }
 
             writer.Close();
+            return true;
         }
     }
 }

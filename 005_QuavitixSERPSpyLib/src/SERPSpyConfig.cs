@@ -46,7 +46,7 @@ namespace Quavitix.SERPSpy.Lib
         /// </summary>
         public bool LoadSettings(string filename)
         {
-            StreamReader rd;
+            StreamReader rd = null;
             try
             {
                 rd = File.OpenText(filename);
@@ -83,6 +83,11 @@ namespace Quavitix.SERPSpy.Lib
                 // A missing file or a bad value returns false. Fields read before the failure keep
                 // their new values.
                 return false;
+            }
+            finally
+            {
+                if (rd != null)
+                    rd.Close();
             }
         }
         /// <summary>

@@ -62,9 +62,10 @@ namespace Quavitix.SERPSpy.Lib
                             tmpKeywords.Add(newKeyword.Trim());
                 }
 
-                // The project is marked modified when the count differs or when a current keyword
-                // is missing from the new list. A null value throws in the loop above.
-                if (value.Length != keywords.Length)
+                // The project is marked modified when the count of non-blank keywords differs or
+                // when a current keyword is missing from the new list. A null value throws in the
+                // loop above.
+                if (tmpKeywords.Count != keywords.Length)
                     modified = true;
                 else // do a value check
                     foreach(string s in keywords)
@@ -181,6 +182,7 @@ namespace Quavitix.SERPSpy.Lib
         /// <returns>True on success, False otherwise.</returns>
         public override bool ReadProject(string filename)
         {
+            StreamReader t = null;
             try
             {
                 // The name comes from the file name and is set before parsing, so it changes even
@@ -194,7 +196,7 @@ namespace Quavitix.SERPSpy.Lib
                 List<string> domainAliases = new List<string>();
 
                 // open the file and get started...
-                StreamReader t = new StreamReader(filename, Encoding.UTF8);
+                t = new StreamReader(filename, Encoding.UTF8);
                 string strFileLine;
                 // Each line is a key= prefix. Unknown lines are ignored, and for single-valued
                 // keys the last occurrence wins.
@@ -266,6 +268,11 @@ namespace Quavitix.SERPSpy.Lib
                 // Any other failure, such as a missing file or a bad number, makes the whole read
                 // return false.
                 return false;
+            }
+            finally
+            {
+                if (t != null)
+                    t.Close();
             }
         }
         /// <summary>

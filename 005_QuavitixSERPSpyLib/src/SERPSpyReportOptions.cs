@@ -311,7 +311,8 @@ namespace Quavitix.SERPSpy.Lib
 
             foreach (string s in data)
             {
-                string[] nv = s.Split('=');
+                // Only the first equals sign divides, so a path or keyword may hold one.
+                string[] nv = s.Split(new char[] { '=' }, 2);
                 // Unrecognized names, including the empty name produced by an empty input, are
                 // skipped. Bad bool, enum or number values throw.
                 switch(nv[0])

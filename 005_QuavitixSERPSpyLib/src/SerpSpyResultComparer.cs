@@ -37,7 +37,7 @@ namespace Quavitix.SERPSpy.Lib
 					break;
 			}
 
-			if(ascending)
+			if(!ascending)
 			{
 				return -result;
 			}

@@ -62,6 +62,17 @@ namespace SERPSpy.Tests.Library
                 new object[] { results[1].Position, results[1].URL, results[1].Title, results[1].Description });
         }
 
+        [Fact]
+        public void WildcardCommaOutsideBracesIsMatchedAsText()
+        {
+            SearchEngineTemplate engine = new SearchEngineTemplate("E", "<b>{x,y}</b>, <i>{p,q}</i> <a href=\"#URL#\">",
+                "", 10, "", SearchEngineTemplate.TemplateType.Wildcard);
+
+            SERPSpyResult[] results = engine.GetSerpResults("<b>y</b>, <i>p</i> <a href=\"http://a.com/1\">", "red", 0, "", Encoding.UTF8);
+
+            Assert.Equal("http://a.com/1", Assert.Single(results).URL);
+        }
+
         static SERPSpyProject NewProject(string name, params string[] keywords)
         {
             SERPSpyProject project = new SERPSpyProject();
@@ -83,6 +94,22 @@ namespace SERPSpy.Tests.Library
 
             KeywordDatabaseEntry[] stored = new KeywordDatabase(NewProject("P")).GetKeywordHistory("red shoes").GetHistory("Google");
             Assert.Equal(new[] { 5, 3, 7 }, Array.ConvertAll(stored, e => e.Rank));
+        }
+
+        [Fact]
+        public void AMalformedHistoryLineIsSkippedAndTheEntriesAfterItAreSavedAgain()
+        {
+            KeywordDatabase db = new KeywordDatabase(NewProject("P", "boots"));
+            DateTime now = DateTime.Now;
+            db.QuickAddEntry(new KeywordDatabaseEntry("boots", now.AddDays(-3), 30, "Google"));
+            db.QuickAddEntry(new KeywordDatabaseEntry("boots", now.AddDays(-2), 20, "Google"));
+            string file = Path.Combine(KeywordDatabase.DATABASE_DIR, "P", "boots.keyword", "Google.hst");
+            string[] lines = File.ReadAllLines(file);
+            File.WriteAllLines(file, new[] { lines[0], "not a date|x", lines[1] });
+
+            Assert.Equal(20, db.AddEntry(new KeywordDatabaseEntry("boots", now.AddMinutes(-1), 10, "Google")));
+            Assert.Equal(new[] { lines[0], lines[1], new KeywordDatabaseEntry("boots", now.AddMinutes(-1), 10, "Google").ToString() },
+                File.ReadAllLines(file));
         }
 
         [Fact]

@@ -190,10 +190,11 @@ namespace Quavitix.SERPSpy
             globbing = globbing.Replace("\\\\((","\\{").Replace("\\\\))","\\}");
             //first, handle the commas
             Match comma;
-            // Each pass takes the first lazy ((…,…)) span and turns its commas into ")|(", so
-            // ((a,b)) becomes ((a)|(b)). The rewritten span has no commas left, which lets the
-            // next pass move on. Commas outside braces stay literal text.
-            while ((comma=Regex.Match(globbing,"\\(\\(.*?,.*?\\)\\)", RegexOptions.IgnoreCase)).Length > 0)
+            // Each pass takes the first ((…,…)) span whose comma lies before its own )), and
+            // turns its commas into ")|(", so ((a,b)) becomes ((a)|(b)). The rewritten span has no
+            // commas left, which lets the next pass move on. Commas outside braces stay literal
+            // text.
+            while ((comma=Regex.Match(globbing,"\\(\\((?:(?!\\)\\)).)*?,.*?\\)\\)", RegexOptions.IgnoreCase)).Length > 0)
             {
                 string splitPart = globbing.Substring(comma.Index, comma.Length);
                 //We replace the commas with the end of the paren and an alternation, which lets us skip
@@ -292,8 +293,6 @@ namespace Quavitix.SERPSpy
         /// <returns></returns>
         public static SearchEngineTemplate Load(string filename)
         {
-            StreamReader reader = new StreamReader(filename, Encoding.UTF8);
-
             String line;
             // The template name comes from the file name, not from the file contents.
             String name = Path.GetFileNameWithoutExtension(filename);
@@ -305,33 +304,35 @@ namespace Quavitix.SERPSpy
             // Keys are matched in any case, and values keep their case. Unknown lines are ignored,
             // and a repeated key overwrites the earlier one. A missing resultsperpage stays at 100
             // and a missing type stays Wildcard.
-            while ((line = reader.ReadLine()) != null)
+            using (StreamReader reader = new StreamReader(filename, Encoding.UTF8))
             {
-                if (line.ToLower().StartsWith(QUERY))
+                while ((line = reader.ReadLine()) != null)
                 {
-                    queryurl = line.Substring(QUERY.Length);
-                }
-                else if (line.ToLower().StartsWith(PATTERN))
-                {
-                    // The file is read line by line, so the pattern is stored URL-encoded to keep
-                    // its HTML line breaks from splitting it. It must be decoded here to mirror
-                    // Save.
-                    template = HttpUtility.UrlDecode(line.Substring(PATTERN.Length));
-                }
-                else if (line.ToLower().StartsWith(RESPERPAGE))
-                {
-                    // A non-numeric value throws here.
-                    resultsPerPage = int.Parse(line.Substring(RESPERPAGE.Length));
-                }
-                else if (line.ToLower().StartsWith(USERAGENT))
-                {
-                    useragent = line.Substring(USERAGENT.Length);
-                } else if (line.ToLower().StartsWith(TEMPLATE_TYPE))
-                {
-                    t = (TemplateType)Enum.Parse(typeof(TemplateType),line.Substring(TEMPLATE_TYPE.Length),true);
+                    if (line.ToLower().StartsWith(QUERY))
+                    {
+                        queryurl = line.Substring(QUERY.Length);
+                    }
+                    else if (line.ToLower().StartsWith(PATTERN))
+                    {
+                        // The file is read line by line, so the pattern is stored URL-encoded to keep
+                        // its HTML line breaks from splitting it. It must be decoded here to mirror
+                        // Save.
+                        template = HttpUtility.UrlDecode(line.Substring(PATTERN.Length));
+                    }
+                    else if (line.ToLower().StartsWith(RESPERPAGE))
+                    {
+                        // A non-numeric value throws here.
+                        resultsPerPage = int.Parse(line.Substring(RESPERPAGE.Length));
+                    }
+                    else if (line.ToLower().StartsWith(USERAGENT))
+                    {
+                        useragent = line.Substring(USERAGENT.Length);
+                    } else if (line.ToLower().StartsWith(TEMPLATE_TYPE))
+                    {
+                        t = (TemplateType)Enum.Parse(typeof(TemplateType),line.Substring(TEMPLATE_TYPE.Length),true);
+                    }
                 }
             }
-            reader.Close();
 
             return new SearchEngineTemplate(name, template, queryurl, resultsPerPage, useragent,t);
         }
