@@ -12,8 +12,8 @@ namespace BriraBex
 	/// </summary>
 	public class CSSExcludeControl : System.Windows.Forms.UserControl
 	{
-		private System.Windows.Forms.ListBox lbDomainAliases;
-		private System.Windows.Forms.TextBox tbAlias;
+		private System.Windows.Forms.ListBox lbClasses;
+		private System.Windows.Forms.TextBox tbClass;
 		private System.Windows.Forms.Label label1;
 		private DevExpress.XtraEditors.SimpleButton bAdd;
 		private DevExpress.XtraEditors.SimpleButton bDelete;
@@ -54,35 +54,35 @@ namespace BriraBex
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CSSExcludeControl));
-			this.lbDomainAliases = new System.Windows.Forms.ListBox();
-			this.tbAlias = new System.Windows.Forms.TextBox();
+			this.lbClasses = new System.Windows.Forms.ListBox();
+			this.tbClass = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
 			this.bAdd = new DevExpress.XtraEditors.SimpleButton();
 			this.bDelete = new DevExpress.XtraEditors.SimpleButton();
 			this.SuspendLayout();
 			// 
-			// lbDomainAliases
+			// lbClasses
 			// 
-			this.lbDomainAliases.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.lbClasses.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-			this.lbDomainAliases.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.lbDomainAliases.Location = new System.Drawing.Point(3, 3);
-			this.lbDomainAliases.Name = "lbDomainAliases";
-			this.lbDomainAliases.Size = new System.Drawing.Size(317, 132);
-			this.lbDomainAliases.TabIndex = 0;
-			this.lbDomainAliases.SelectedIndexChanged += new System.EventHandler(this.lbDomainAliases_SelectedIndexChanged);
-			this.lbDomainAliases.DoubleClick += new System.EventHandler(this.lbDomainAliases_DoubleClick);
-			this.lbDomainAliases.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lbDomainAliases_KeyDown);
+			this.lbClasses.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.lbClasses.Location = new System.Drawing.Point(3, 3);
+			this.lbClasses.Name = "lbClasses";
+			this.lbClasses.Size = new System.Drawing.Size(317, 132);
+			this.lbClasses.TabIndex = 0;
+			this.lbClasses.SelectedIndexChanged += new System.EventHandler(this.lbClasses_SelectedIndexChanged);
+			this.lbClasses.DoubleClick += new System.EventHandler(this.lbClasses_DoubleClick);
+			this.lbClasses.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lbClasses_KeyDown);
 			// 
-			// tbAlias
+			// tbClass
 			// 
-			this.tbAlias.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+			this.tbClass.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right);
-			this.tbAlias.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.tbAlias.Location = new System.Drawing.Point(77, 141);
-			this.tbAlias.Name = "tbAlias";
-			this.tbAlias.Size = new System.Drawing.Size(191, 20);
-			this.tbAlias.TabIndex = 2;
+			this.tbClass.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.tbClass.Location = new System.Drawing.Point(77, 141);
+			this.tbClass.Name = "tbClass";
+			this.tbClass.Size = new System.Drawing.Size(191, 20);
+			this.tbClass.TabIndex = 2;
 			// 
 			// label1
 			// 
@@ -121,8 +121,8 @@ namespace BriraBex
 			this.BackColor = System.Drawing.SystemColors.Control;
 			this.Controls.Add(this.bDelete);
 			this.Controls.Add(this.bAdd);
-			this.Controls.Add(this.tbAlias);
-			this.Controls.Add(this.lbDomainAliases);
+			this.Controls.Add(this.tbClass);
+			this.Controls.Add(this.lbClasses);
 			this.Controls.Add(this.label1);
 			this.Name = "CSSExcludeControl";
 			this.Size = new System.Drawing.Size(352, 165);
@@ -136,10 +136,10 @@ namespace BriraBex
 		{
 			// Empty text is ignored without a message. The duplicate test is an exact,
 			// case-sensitive string match, so "Nav" and "nav" can both be added.
-			if (tbAlias.Text != string.Empty)
+			if (tbClass.Text != string.Empty)
 			{
 				//check if it already exists
-				if (lbDomainAliases.Items.IndexOf(tbAlias.Text) >= 0)
+				if (lbClasses.Items.IndexOf(tbClass.Text) >= 0)
 				{
 					MessageBox.Show("This CSS class already exists in the list.","Error",MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					return;
@@ -151,8 +151,8 @@ namespace BriraBex
 					return;
 				}
 				//add it
-				lbDomainAliases.Items.Add(tbAlias.Text);
-				tbAlias.Text = string.Empty;
+				lbClasses.Items.Add(tbClass.Text);
+				tbClass.Text = string.Empty;
 			}
 		}
 
@@ -161,43 +161,43 @@ namespace BriraBex
 			// Anything other than ASCII letters, digits, hyphen, dot or underscore is rejected.
 			// For example, "main-nav_2" passes, while "nav bar" and "#menu" fail.
 			Regex r = new Regex(@"[^A-Za-z0-9\-\._]");
-			if (r.IsMatch(tbAlias.Text))
+			if (r.IsMatch(tbClass.Text))
 				return true;//invalid chars
 			return false;
 		}
 
 		private void bDelete_Click(object sender, System.EventArgs e)
 		{
-			if (lbDomainAliases.SelectedIndex >= 0)
+			if (lbClasses.SelectedIndex >= 0)
 			{
 				// Reselect the entry that slid into the freed slot so repeated deletes keep
 				// working. Removing the last entry leaves nothing selected.
-				int si = lbDomainAliases.SelectedIndex;
-				lbDomainAliases.Items.RemoveAt(si);
-				if (lbDomainAliases.Items.Count > si)
-					lbDomainAliases.SelectedIndex = si;
+				int si = lbClasses.SelectedIndex;
+				lbClasses.Items.RemoveAt(si);
+				if (lbClasses.Items.Count > si)
+					lbClasses.SelectedIndex = si;
 			}
 		}
 
-		private void lbDomainAliases_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void lbClasses_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			bDelete.Enabled = (lbDomainAliases.SelectedIndex >= 0);
+			bDelete.Enabled = (lbClasses.SelectedIndex >= 0);
 		}
 
-		private void lbDomainAliases_DoubleClick(object sender, System.EventArgs e)
+		private void lbClasses_DoubleClick(object sender, System.EventArgs e)
 		{
-			if (lbDomainAliases.SelectedIndex >= 0)
+			if (lbClasses.SelectedIndex >= 0)
 			{
-				tbAlias.Text = (string) lbDomainAliases.SelectedItem;
+				tbClass.Text = (string) lbClasses.SelectedItem;
 				// Double-click moves the entry into the text box for editing. It stays out of the
 				// list until Add is clicked again.
-				lbDomainAliases.Items.RemoveAt(lbDomainAliases.SelectedIndex);
+				lbClasses.Items.RemoveAt(lbClasses.SelectedIndex);
 			}
 		}
 
-		private void lbDomainAliases_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void lbClasses_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if ((e.KeyCode == Keys.Delete) && (lbDomainAliases.SelectedIndex >= 0))
+			if ((e.KeyCode == Keys.Delete) && (lbClasses.SelectedIndex >= 0))
 				this.bDelete_Click(sender, e);
 		}
 
@@ -205,16 +205,16 @@ namespace BriraBex
 		{
 			get
 			{
-				string[] ar = new string[this.lbDomainAliases.Items.Count];
-				this.lbDomainAliases.Items.CopyTo(ar, 0);
+				string[] ar = new string[this.lbClasses.Items.Count];
+				this.lbClasses.Items.CopyTo(ar, 0);
 				return ar;
 			}
 			set
 			{
-				this.lbDomainAliases.Items.Clear();
+				this.lbClasses.Items.Clear();
 				// The setter replaces the whole list and skips the duplicate and character checks
 				// done in bAdd_Click.
-				this.lbDomainAliases.Items.AddRange(value);
+				this.lbClasses.Items.AddRange(value);
 			}
 		}
 

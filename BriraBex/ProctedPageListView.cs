@@ -99,29 +99,28 @@ namespace BriraBex
 
 		private ListViewItem PassSiteToLVI(PassSite p)
 		{
-			string password = string.Empty;
+			string shownCredentials = string.Empty;
 
 			if (p.Mode == PasswordMode.POST)
 			{
-				string[] cred = p.Credentials.Split(':');
+				string[] cred = p.Credentials.Split(PassSite.CREDENTIAL_SEPERATOR);
 				// Form credentials are colon-separated. Field 0 is shown, field 1 is masked, and
 				// field 2 is shown only when there are exactly three fields. For example,
 				// "user:secret:go" shows as "user:***********:go", and "user" shows as
 				// "user:***********".
-				password = cred[0] + ':' + "***********";
+				shownCredentials = cred[0] + PassSite.CREDENTIAL_SEPERATOR + "***********";
 				if (cred.Length == 3)
 				{
-					password += ':' + cred[2];
+					shownCredentials += PassSite.CREDENTIAL_SEPERATOR + cred[2];
 				}				
 			}
 			else
 			{
 				// Non-form modes show the credentials string as stored.
-				password = p.Credentials;
+				shownCredentials = p.Credentials;
 			}
 
-			ListViewItem newLVI = new ListViewItem(new string[]{p.URL, p.Mode.ToString(), password});
-			return newLVI;
+			return new ListViewItem(new string[]{p.URL, p.Mode.ToString(), shownCredentials});
 		}
 
 		public PassSite[] PassSites

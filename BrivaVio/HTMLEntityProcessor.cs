@@ -100,11 +100,7 @@ namespace BrivaVio
 						// as control characters; for example 150 reads index 22, giving 8211.
 						if (ch >= 128 && ch <= 159)
 						{
-							int escNdx = ch - 128;
-							int unicodeInt = CtrlMap[escNdx];
-
-							char unicodeChar = Convert.ToChar(unicodeInt);
-							chStr = unicodeChar.ToString();
+							chStr = Convert.ToChar(CtrlMap[ch - 128]).ToString();
 						}
 						else
 						{

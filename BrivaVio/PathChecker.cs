@@ -29,16 +29,16 @@ namespace BrivaVio {
 			normalizedPaths = paths.ToArray();
 		}
 
-		public bool IsInCrawlPath(string URL) {
+		public bool IsInCrawlPath(string url) {
 
 
-			URL = Crawler.StripProtocolPrefix(URL);
-			URL = Crawler.StripFilename(URL);
-			URL = PORT_REGEX.Replace(URL, string.Empty);
-			foreach (string url in normalizedPaths) {
+			url = Crawler.StripProtocolPrefix(url);
+			url = Crawler.StripFilename(url);
+			url = PORT_REGEX.Replace(url, string.Empty);
+			foreach (string root in normalizedPaths) {
 				// A URL is in the crawl path when, without protocol, filename and port, it starts
 				// with any root or alias root, ignoring case.
-				if (URL.StartsWith(url, System.StringComparison.InvariantCultureIgnoreCase))
+				if (url.StartsWith(root, System.StringComparison.InvariantCultureIgnoreCase))
 					return true;
 					
 

@@ -1,4 +1,4 @@
-// Example: the crawler controls of 001, which the rank tracker's own window does not show.
+// Example: the crawler controls of BriraBex, which the rank tracker's own window does not show.
 // The excluded pages and the password pages open through the dialogs that use them; the CSS
 // exclusions and the JavaScript options open on a plain form. What is chosen is printed.
 using System;
