@@ -72,14 +72,14 @@ namespace Quavitix.SERPSpy
         #endregion
 
         public SearchEngineTemplate(string title, string template, string queryURL,
-            int resultsPerPage, string userAgent, TemplateType t)
+            int resultsPerPage, string userAgent, TemplateType type)
         {
             this.name = title;
             this.template = template;
             this.queryURL = queryURL;
             this.resultsPerPage = resultsPerPage;
             this.userAgent = userAgent;
-            type = t;
+            this.type = type;
             this.htmlEntityProcessor = new HTMLEntityProcessor();
         }
 
@@ -123,7 +123,7 @@ namespace Quavitix.SERPSpy
         /// <returns></returns>
         public SERPSpyResult[] GetSerpResults(string pageBody, string keyword, int resultsSeen, string queryURL, Encoding encoding)
         {
-            List<SERPSpyResult> alreadyFound = new List<SERPSpyResult>();
+            List<SERPSpyResult> results = new List<SERPSpyResult>();
             int count = 1;
             foreach (Match aMatch in GetRegex().Matches(pageBody))
             {
@@ -141,10 +141,10 @@ namespace Quavitix.SERPSpy
                 // 22 and so on.
                 SERPSpyResult result = new SERPSpyResult(Name, keyword, title, desc, aMatch.Groups[Globals.URL_GROUP].Value,
                                                            count+resultsSeen, queryURL, aMatch.Index, aMatch.Length);
-                alreadyFound.Add(result);
+                results.Add(result);
                 count++;
             }
-            return alreadyFound.ToArray();
+            return results.ToArray();
         }
 
         /// <summary>
@@ -203,12 +203,12 @@ namespace Quavitix.SERPSpy
             }
 
             //now handle the matches, where we gotta do named reg-ex matches
-            Match number;
+            Match marker;
             // Regex.Escape turned each # into \#, so #TITLE# in the template is \#TITLE\# here.
             // Every pass removes one such pair, which ends the loop.
-            while ((number = Regex.Match(globbing,"\\\\#.*?\\\\#", RegexOptions.IgnoreCase)).Length > 0)
+            while ((marker = Regex.Match(globbing,"\\\\#.*?\\\\#", RegexOptions.IgnoreCase)).Length > 0)
             {
-                string splitPart = globbing.Substring(number.Index, number.Length);
+                string splitPart = globbing.Substring(marker.Index, marker.Length);
                 // Substring(2, Length-4) drops the two-character \# at each end. For \#TITLE\#
                 // that leaves TITLE. EOL is compared exactly, while URL is compared in any case.
                 if (splitPart.Substring(2, splitPart.Length-4)=="EOL")
@@ -259,12 +259,12 @@ namespace Quavitix.SERPSpy
         /// <returns></returns>
         public static String[] GetNames()
         {
-            String[] alreadyFound = GetFilenames();
-            for (int i = 0; i < alreadyFound.Length; i++)
+            String[] names = GetFilenames();
+            for (int i = 0; i < names.Length; i++)
             {
-                alreadyFound[i] = Path.GetFileNameWithoutExtension(alreadyFound[i]);
+                names[i] = Path.GetFileNameWithoutExtension(names[i]);
             }
-            return alreadyFound;
+            return names;
         }
 
         /// <summary>
@@ -282,8 +282,7 @@ namespace Quavitix.SERPSpy
 
             // A three-character extension pattern also matches longer extensions that begin with
             // ".ist".
-            String[] alreadyFound = Directory.GetFiles(Globals.USER_TEMPLATE_DIR, "*" + TEMPLATE_EXT);
-            return alreadyFound;
+            return Directory.GetFiles(Globals.USER_TEMPLATE_DIR, "*" + TEMPLATE_EXT);
         }
 
         /// <summary>
@@ -300,7 +299,7 @@ namespace Quavitix.SERPSpy
             String queryurl = String.Empty;
             String useragent = String.Empty;
             int resultsPerPage = 100;
-            TemplateType t = TemplateType.Wildcard;
+            TemplateType type = TemplateType.Wildcard;
             // Keys are matched in any case, and values keep their case. Unknown lines are ignored,
             // and a repeated key overwrites the earlier one. A missing resultsperpage stays at 100
             // and a missing type stays Wildcard.
@@ -329,12 +328,12 @@ namespace Quavitix.SERPSpy
                         useragent = line.Substring(USERAGENT.Length);
                     } else if (line.ToLower().StartsWith(TEMPLATE_TYPE))
                     {
-                        t = (TemplateType)Enum.Parse(typeof(TemplateType),line.Substring(TEMPLATE_TYPE.Length),true);
+                        type = (TemplateType)Enum.Parse(typeof(TemplateType),line.Substring(TEMPLATE_TYPE.Length),true);
                     }
                 }
             }
 
-            return new SearchEngineTemplate(name, template, queryurl, resultsPerPage, useragent,t);
+            return new SearchEngineTemplate(name, template, queryurl, resultsPerPage, useragent,type);
         }
 
         /// <summary>

@@ -74,8 +74,7 @@ namespace Quavitix.SERPSpy.Lib
         /// <returns>A history database.</returns>
         public KeywordDatabaseHistory GetKeywordHistory(string keyword)
         {
-            KeywordDatabaseHistory kdh = new KeywordDatabaseHistory(thisDBDir, keyword);
-            return kdh;
+            return new KeywordDatabaseHistory(thisDBDir, keyword);
         }
         /// <summary>
         /// Deletes the entire history for a keyword

@@ -47,7 +47,7 @@ namespace Quavitix.SERPSpy.Lib
 			foreach(string engine in searchEngineHistories.Keys)
 			{
 				//get file name
-				string filename = Path.Combine(dirname,engine + '.' + "hst");
+				string filename = Path.Combine(dirname,engine + ".hst");
 
 				//get entries for this engine
 
@@ -74,24 +74,24 @@ namespace Quavitix.SERPSpy.Lib
 		{
 			if(searchEngineHistories.ContainsKey(searchEngine)) {return;}
 			//figure out where the entries are stored
-			string filename =  Path.Combine(dirname,searchEngine + '.' + "hst");
+			string filename =  Path.Combine(dirname,searchEngine + ".hst");
 			//read the entries--read them all into memory
-			ArrayList al = new ArrayList();
+			ArrayList entries = new ArrayList();
 			// A missing file gives an empty list, and a malformed line is skipped so that the
 			// entries after it are kept. The list is cached, so the file is never read again.
 			try
 			{
 				using (TextReader tr = new StreamReader(File.OpenRead(filename)))
 				{
-					string temp = tr.ReadLine();
-					while(temp != null)
+					string line = tr.ReadLine();
+					while(line != null)
 					{
 						try
 						{
-							al.Add(KeywordDatabaseEntry.FromString(temp,this.keyword,searchEngine));
+							entries.Add(KeywordDatabaseEntry.FromString(line,this.keyword,searchEngine));
 						}
 						catch {}
-						temp = tr.ReadLine();
+						line = tr.ReadLine();
 					}
 				}
 			}
@@ -99,7 +99,7 @@ namespace Quavitix.SERPSpy.Lib
 			{}
 
 			//store the entries in the search engine list
-			searchEngineHistories.Add(searchEngine,al);
+			searchEngineHistories.Add(searchEngine,entries);
 		}
 		public void Add(KeywordDatabaseEntry kde)
 		{
@@ -125,10 +125,10 @@ namespace Quavitix.SERPSpy.Lib
 		{
 			LoadIfNecessary(searchEngine);
 			if(searchEngineHistories.IndexOfKey(searchEngine) < 0) {return null;}
-			ArrayList al = (ArrayList)searchEngineHistories[searchEngine];
+			ArrayList entries = (ArrayList)searchEngineHistories[searchEngine];
 			double minSecs = TimeSpan.MaxValue.TotalSeconds;
-			KeywordDatabaseEntry ret = null;
-			foreach(KeywordDatabaseEntry kde in al)
+			KeywordDatabaseEntry nearest = null;
+			foreach(KeywordDatabaseEntry kde in entries)
 			{
 				// Later entries are skipped, so with entries two and five days earlier the two-day
 				// one wins. Null if every entry is later; on equal distance the first found stays.
@@ -137,10 +137,10 @@ namespace Quavitix.SERPSpy.Lib
 				if(Math.Abs(ts.TotalSeconds) < Math.Abs(minSecs))
 				{
 					minSecs = ts.TotalSeconds;
-					ret = kde;
+					nearest = kde;
 				}
 			}
-			return ret;
+			return nearest;
 		}
 
 	}

@@ -64,11 +64,11 @@ namespace Quavitix.SERPSpy.Lib
         private int phase;
         private const int DEMO_LIMIT = 10;
 
-        public ReportEngine(SERPSpyProject proj, SERPSpyReportOptions opt, QuavitixVersion v)
+        public ReportEngine(SERPSpyProject proj, SERPSpyReportOptions opt, QuavitixVersion version)
         {
             options = opt;
             currentProject = proj;
-            version = v;
+            this.version = version;
         }
 
         /// <summary>

@@ -182,31 +182,31 @@ namespace Quavitix.SERPSpy.Lib
         /// <returns>True on success, False otherwise.</returns>
         public override bool ReadProject(string filename)
         {
-            StreamReader t = null;
+            StreamReader reader = null;
             try
             {
                 // The name comes from the file name and is set before parsing, so it changes even
                 // when the read fails.
                 name = Path.GetFileNameWithoutExtension(filename);
 
-                ArrayList alis = new ArrayList();
+                ArrayList alternateURLs = new ArrayList();
                 ArrayList eng = new ArrayList();
                 ArrayList keyw = new ArrayList();
                 List<SERPSpyResult> rr = new List<SERPSpyResult>();
                 List<string> domainAliases = new List<string>();
 
                 // open the file and get started...
-                t = new StreamReader(filename, Encoding.UTF8);
+                reader = new StreamReader(filename, Encoding.UTF8);
                 string strFileLine;
                 // Each line is a key= prefix. Unknown lines are ignored, and for single-valued
                 // keys the last occurrence wins.
-                while((strFileLine = t.ReadLine()) != null)
+                while((strFileLine = reader.ReadLine()) != null)
                 {
                     // Look for the big hitters
                     if (strFileLine.StartsWith("RootURL="))
                         RootURL = strFileLine.Substring("RootURL=".Length);
                     else if (strFileLine.ToLower().StartsWith("AlternateURL=".ToLower()))
-                        alis.Add(strFileLine.Substring("AlternateURL=".Length));
+                        alternateURLs.Add(strFileLine.Substring("AlternateURL=".Length));
                     // Crawler options
                     else if (strFileLine.ToLower().StartsWith("CrawlerTimeout=".ToLower()))
                         crawlerTimeout = int.Parse(strFileLine.Substring(
@@ -249,10 +249,10 @@ namespace Quavitix.SERPSpy.Lib
                 }
 
                 // close the file up
-                t.Close();
+                reader.Close();
 
                 // Set the local local variables
-                additionalRootURLs = (string[])alis.ToArray(typeof(string));
+                additionalRootURLs = (string[])alternateURLs.ToArray(typeof(string));
                 // These setters set the modified flag as a side effect. The reset below must stay
                 // after them, or a freshly loaded project would look unsaved.
                 this.SearchEngines = (string[])eng.ToArray(typeof(string));
@@ -271,8 +271,8 @@ namespace Quavitix.SERPSpy.Lib
             }
             finally
             {
-                if (t != null)
-                    t.Close();
+                if (reader != null)
+                    reader.Close();
             }
         }
         /// <summary>
@@ -283,31 +283,31 @@ namespace Quavitix.SERPSpy.Lib
         public override bool WriteProject(string filename)
         {
             // write it out...
-            StreamWriter t = new StreamWriter(filename, false, Encoding.UTF8);
-            t.WriteLine("RootURL=" + this.RootURL);
+            StreamWriter writer = new StreamWriter(filename, false, Encoding.UTF8);
+            writer.WriteLine("RootURL=" + this.RootURL);
             foreach (string s in additionalRootURLs)
-                t.WriteLine("AlternateURL=" + s);
+                writer.WriteLine("AlternateURL=" + s);
             foreach(string s in domainAliases)
-                t.WriteLine("DomainAlias=" + s);
+                writer.WriteLine("DomainAlias=" + s);
             // write the Crawler options
-            t.WriteLine("CrawlerDelay=" + crawlerDelay.ToString(CultureInfo.InvariantCulture));
-            t.WriteLine("CrawlerTimeout=" + crawlerTimeout.ToString(CultureInfo.InvariantCulture));
-            t.WriteLine("UserAgent=" + userAgent);
+            writer.WriteLine("CrawlerDelay=" + crawlerDelay.ToString(CultureInfo.InvariantCulture));
+            writer.WriteLine("CrawlerTimeout=" + crawlerTimeout.ToString(CultureInfo.InvariantCulture));
+            writer.WriteLine("UserAgent=" + userAgent);
 
             // Write the SERPSpy options
-            t.WriteLine(INTER_PAGE_DELAY + interpageDelay);
+            writer.WriteLine(INTER_PAGE_DELAY + interpageDelay);
             foreach (string kw in this.keywords)
-                t.WriteLine(KEYWORD + kw);
+                writer.WriteLine(KEYWORD + kw);
             foreach (string se in this.searchEngines)
-                t.WriteLine(SEARCH_ENGINE + se);
+                writer.WriteLine(SEARCH_ENGINE + se);
             // The report options take up one line, so FromString must accept exactly what ToString
             // writes.
-            t.WriteLine(REPORT_OPTIONS + this.reportOptions.ToString());
-            t.WriteLine(SEARCH_LIMIT + searchLimit);
+            writer.WriteLine(REPORT_OPTIONS + this.reportOptions.ToString());
+            writer.WriteLine(SEARCH_LIMIT + searchLimit);
             foreach (SERPSpyResult rr in results)
-                t.WriteLine(RR_RESULT + rr.Serialize());
+                writer.WriteLine(RR_RESULT + rr.Serialize());
 
-            t.Close();
+            writer.Close();
             modified = false;
             return true;
 

@@ -47,14 +47,14 @@ namespace Quavitix.SERPSpy.Lib
         /// </summary>
         public SERPSpyReportOptions(string filename, string[] searchEngines,
                 string[] keywords, int length,
-                ReportInterval i, ReportFormat f, ReportType t, bool includeCharts)
+                ReportInterval interval, ReportFormat format, ReportType reportType, bool includeCharts)
         {
             this.outputFilename = filename;
             this.searchEngines = searchEngines;
             this.reportLength = length;
-            this.interval = i; this.format = f;
+            this.interval = interval; this.format = format;
             this.keywords = keywords;
-            this.reportType = t;
+            this.reportType = reportType;
             this.includeGraphs = includeCharts;
         }
 
@@ -253,10 +253,8 @@ namespace Quavitix.SERPSpy.Lib
                 outputFilename = Path.ChangeExtension(outputFilename, "pdf");
 
             // Return an object
-            SERPSpyReportOptions rp = new SERPSpyReportOptions(outputFilename, searchEngines,
+            return new SERPSpyReportOptions(outputFilename, searchEngines,
                 keywords, length, interval, fmt, reportType, includeGraphs);
-
-            return rp;
         }
 
         /// <summary>
@@ -267,11 +265,11 @@ namespace Quavitix.SERPSpy.Lib
         public override string ToString()
         {
             StringBuilder sb = new StringBuilder();
-            foreach (string key in Keywords)
+            foreach (string keyword in Keywords)
             {
                 sb.Append(PREFIX_KEYWORD);
                 sb.Append("=");
-                sb.Append(key);
+                sb.Append(keyword);
                 sb.Append("|");
                
             }
@@ -283,12 +281,12 @@ namespace Quavitix.SERPSpy.Lib
                 sb.Append("|");
             }
 
-            sb.Append("graphs=" + this.includeGraphs.ToString() + "|");
-            sb.Append("outputfilename=" + this.outputFilename + "|");
-            sb.Append("reporttype=" + this.reportType.ToString()  + "|");
-            sb.Append("format=" + this.Format.ToString() + "|");
-            sb.Append("interval=" + this.Interval.ToString() + "|");
-            sb.Append("length=" + this.ReportLength.ToString());
+            sb.Append(PREFIX_GRAPHS + "=" + this.includeGraphs.ToString() + "|");
+            sb.Append(PREFIX_OUTPUT + "=" + this.outputFilename + "|");
+            sb.Append(PREFIX_REPORTTYPE + "=" + this.reportType.ToString()  + "|");
+            sb.Append(PREFIX_FORMAT + "=" + this.Format.ToString() + "|");
+            sb.Append(PREFIX_INTERVAL + "=" + this.Interval.ToString() + "|");
+            sb.Append(PREFIX_LENGTH + "=" + this.ReportLength.ToString());
 
             return sb.ToString();
         }

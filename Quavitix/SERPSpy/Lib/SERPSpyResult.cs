@@ -88,7 +88,7 @@ namespace Quavitix.SERPSpy.Lib
 				);
 
 			//make this result the parent of the item
-			lvi.QuavitixParent = (QuavitixListViewable)this;
+			lvi.QuavitixParent = this;
 			return lvi;
 		}
 		public string Serialize()
