@@ -99,12 +99,12 @@ namespace ObneNex
 					{
 					SERPSpyConfig config = new SERPSpyConfig();
 					config.LoadSettings(Globals.CONFIG_FILENAME);
-					SERPSpyCustomEmail text = new SERPSpyCustomEmail(version);
-					text.Load();
+					SERPSpyCustomEmail customEmail = new SERPSpyCustomEmail(version);
+					customEmail.Load();
 					using (MailMessage message = new MailMessage(config.EmailSender, email))
 						{
-						message.Subject = Fill(text.Subject, project, changes);
-						message.Body = Fill(text.Body, project, changes);
+						message.Subject = Fill(customEmail.Subject, project, changes);
+						message.Body = Fill(customEmail.Body, project, changes);
 						if (reportFile != null)
 							message.Attachments.Add(new Attachment(reportFile));
 						// The server setting is "host" or "host:port"; port 25 when none is given.

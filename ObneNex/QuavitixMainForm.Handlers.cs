@@ -43,7 +43,7 @@ namespace ObneNex
 			System.Windows.Forms.Help.ShowHelp(this, this.HelpFile);
 			}
 
-		private void bHelp_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+		private void bAbout_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 			{
 			About dlg = new About(version);
 			dlg.ShowDialog(this);

@@ -4,8 +4,6 @@ using System.Threading;
 using System.IO;
 using System.Drawing;
 using Quavitix.Lib;
-using ObneNex;
-using Microsoft.Win32;
 
 namespace ObneNex
 {
@@ -769,7 +767,7 @@ namespace ObneNex
             this.barButtonItem8.Caption = "About";
             this.barButtonItem8.Id = 19;
             this.barButtonItem8.Name = "barButtonItem8";
-            this.barButtonItem8.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bHelp_Click);
+            this.barButtonItem8.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bAbout_Click);
             // 
             // cbbiBuyNow
             // 
@@ -1169,8 +1167,7 @@ namespace ObneNex
 			DirectoryInfo projDir = new DirectoryInfo(ProjectDir);
 			foreach (FileInfo file in projDir.GetFiles())
 				{
-				string file2 = Path.GetFileNameWithoutExtension(file.Name);
-				this.lbProjects.Items.Add(file2);
+				this.lbProjects.Items.Add(Path.GetFileNameWithoutExtension(file.Name));
 				projCount++;
 				// Only the first DEMO_PROJ_LIMIT project files in the folder are listed. With a
 				// limit of 2 and five files, three are never shown, and their files are left
@@ -1268,7 +1265,7 @@ namespace ObneNex
 				// A fresh project object is made and filled from disk, so the previous project's
 				// in-memory state is dropped.
 				this.currentProject = GetNewProject();
-				currentProject.ReadProject(ProjectDir + PATH_SEPERATOR + (string)lbProjects.SelectedItem + ProjectExt);
+				currentProject.ReadProject(ProjectDir + PATH_SEPERATOR + lbProjects.SelectedItem + ProjectExt);
 				this.UpdateUI();
 			Cursor.Current = Cursors.Default;
 			return true;
@@ -1354,16 +1351,16 @@ namespace ObneNex
 				{
 				return;
 				}
-			NewProject dlg1 = GetNewProjectDialog();
-			if (System.Windows.Forms.DialogResult.OK == dlg1.ShowDialog())
+			NewProject newProjectDialog = GetNewProjectDialog();
+			if (System.Windows.Forms.DialogResult.OK == newProjectDialog.ShowDialog())
 				{
 				// A duplicate name stops the creation after the dialog closes. ProjExists has
 				// already told the user.
-				if (this.ProjExists(dlg1.Project.Name))
+				if (this.ProjExists(newProjectDialog.Project.Name))
 					{
 					return;
 					}
-				this.currentProject = dlg1.Project;
+				this.currentProject = newProjectDialog.Project;
 				lbProjects.Items.Add(currentProject.Name);
 				this.lbProjects.SortOrder = System.Windows.Forms.SortOrder.Ascending;
 				currentProject.WriteProject(ProjectDir + PATH_SEPERATOR + currentProject.Name + ProjectExt);
@@ -1804,14 +1801,14 @@ namespace ObneNex
 			hlpevent.Handled = true;
 			if(ActiveForm != null)
 				{
-				string helpFile = ActiveForm.Text;
+				string helpTopic = ActiveForm.Text;
 				//remove Trial 
-				helpFile = helpFile.StartsWith("History Browser") ? "History Browser" : helpFile;
-				helpFile = helpFile.EndsWith("Scheduled Tasks") ? "Scheduled Tasks" : helpFile;
-				helpFile = helpFile.EndsWith(" Trial") ? helpFile.Substring(0, helpFile.Length - " Trial".Length) : helpFile;
-				helpFile = System.Text.RegularExpressions.Regex.Replace(helpFile, @"[^A-Za-z0-9]", string.Empty) + ".htm";
-				System.Console.WriteLine(helpFile);
-				System.Windows.Forms.Help.ShowHelp(ActiveForm, this.HelpFile, System.Windows.Forms.HelpNavigator.Topic, helpFile);
+				helpTopic = helpTopic.StartsWith("History Browser") ? "History Browser" : helpTopic;
+				helpTopic = helpTopic.EndsWith("Scheduled Tasks") ? "Scheduled Tasks" : helpTopic;
+				helpTopic = helpTopic.EndsWith(" Trial") ? helpTopic.Substring(0, helpTopic.Length - " Trial".Length) : helpTopic;
+				helpTopic = System.Text.RegularExpressions.Regex.Replace(helpTopic, @"[^A-Za-z0-9]", string.Empty) + ".htm";
+				System.Console.WriteLine(helpTopic);
+				System.Windows.Forms.Help.ShowHelp(ActiveForm, this.HelpFile, System.Windows.Forms.HelpNavigator.Topic, helpTopic);
 				}
 			}
 		}

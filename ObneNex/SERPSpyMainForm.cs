@@ -285,8 +285,7 @@ namespace ObneNex
 		private void lvResults_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 			{
 			resultComparer.Sort(e.Column);
-			SERPSpyResult[] results = Project.Results;
-			Array.Sort(results, resultComparer);
+			Array.Sort(Project.Results, resultComparer);
 			ShowResults();
 			}
 		#endregion
