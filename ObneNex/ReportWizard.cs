@@ -35,7 +35,7 @@ namespace ObneNex
 			ctlFormat.ReportType = options.ReportType;
 			ctlFormat.IncludeGraphs = options.IncludeGraphs;
 			ctlFormat.IntervalUnit = options.Interval;
-			ctlFormat.Interval = options.ReportLength;
+			ctlFormat.ReportLength = options.ReportLength;
 			ctlFormat.ReportFormat = options.Format;
 			ctlFormat.OutputFilename = options.OutputFilename;
 			ShowPage(0);
@@ -177,7 +177,7 @@ namespace ObneNex
 			if (!ValidatePage())
 				return;
 			project.ReportOptions = new SERPSpyReportOptions(ctlFormat.OutputFilename,
-				ctlSearchEngines.CheckedSearchEngines, ctlKeywords.CheckedKeywords, ctlFormat.Interval,
+				ctlSearchEngines.CheckedSearchEngines, ctlKeywords.CheckedKeywords, ctlFormat.ReportLength,
 				ctlFormat.IntervalUnit, ctlFormat.ReportFormat, ctlFormat.ReportType, ctlFormat.IncludeGraphs);
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			}

@@ -38,7 +38,7 @@ namespace SERPSpyControls
         private RadioButton rbFormatExcel;
         private RadioButton rbFormatPDF;
         private Label label2;
-        private GroupBox gbInterval;
+        private GroupBox gbReportType;
         private CheckBox cbIncludeGraphs;
         private RadioButton rbGroupByKeyword;
         private RadioButton rbGroupBySearchEngine;
@@ -76,9 +76,9 @@ namespace SERPSpyControls
 
         private void rbFormatCSV_CheckedChanged(object sender, EventArgs e)
         {
-            // gbInterval holds the grouping and graph options. This also runs when CSV is
+            // gbReportType holds the grouping and graph options. This also runs when CSV is
             // unchecked, so choosing another format enables them again.
-            gbInterval.Enabled = !rbFormatCSV.Checked;
+            gbReportType.Enabled = !rbFormatCSV.Checked;
             try
             {
                 if (rbFormatCSV.Checked)
@@ -138,7 +138,7 @@ namespace SERPSpyControls
         /// <summary>
         /// Gets the size of the selected interval
         /// </summary>
-        public int Interval
+        public int ReportLength
         {
             // nudHistory has a Minimum of 1, so this is at least 1; for example, 3 with Week means
             // the last 3 weeks. Setting a value outside the control's range throws
@@ -220,10 +220,7 @@ namespace SERPSpyControls
             catch { }
         }
 
-        /// <summary>
-        /// Wired to rbFormatPDF, so it handles the PDF choice.
-        /// </summary>
-        private void rbFormatHTML_CheckedChanged(object sender, EventArgs e)
+        private void rbFormatPDF_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
@@ -323,7 +320,7 @@ namespace SERPSpyControls
             this.tbFilename = new System.Windows.Forms.TextBox();
             this.rbFormatCSV = new System.Windows.Forms.RadioButton();
             this.bBrowse = new DevExpress.XtraEditors.SimpleButton();
-            this.gbInterval = new System.Windows.Forms.GroupBox();
+            this.gbReportType = new System.Windows.Forms.GroupBox();
             this.cbIncludeGraphs = new System.Windows.Forms.CheckBox();
             this.rbGroupByKeyword = new System.Windows.Forms.RadioButton();
             this.rbGroupBySearchEngine = new System.Windows.Forms.RadioButton();
@@ -332,7 +329,7 @@ namespace SERPSpyControls
             this.groupBox2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudHistory)).BeginInit();
             this.groupBox1.SuspendLayout();
-            this.gbInterval.SuspendLayout();
+            this.gbReportType.SuspendLayout();
             this.SuspendLayout();
             // 
             // groupBox2
@@ -458,7 +455,7 @@ namespace SERPSpyControls
             this.rbFormatPDF.TabIndex = 8;
             this.rbFormatPDF.TabStop = true;
             this.rbFormatPDF.Text = "PDF";
-            this.rbFormatPDF.CheckedChanged += new System.EventHandler(this.rbFormatHTML_CheckedChanged);
+            this.rbFormatPDF.CheckedChanged += new System.EventHandler(this.rbFormatPDF_CheckedChanged);
             // 
             // label2
             // 
@@ -489,18 +486,18 @@ namespace SERPSpyControls
             this.bBrowse.Text = "...";
             this.bBrowse.Click += new System.EventHandler(this.bBrowse_Click);
             // 
-            // gbInterval
+            // gbReportType
             // 
-            this.gbInterval.Controls.Add(this.cbIncludeGraphs);
-            this.gbInterval.Controls.Add(this.rbGroupByKeyword);
-            this.gbInterval.Controls.Add(this.rbGroupBySearchEngine);
-            this.gbInterval.Dock = System.Windows.Forms.DockStyle.Top;
-            this.gbInterval.Location = new System.Drawing.Point(0, 30);
-            this.gbInterval.Name = "gbInterval";
-            this.gbInterval.Size = new System.Drawing.Size(415, 66);
-            this.gbInterval.TabIndex = 0;
-            this.gbInterval.TabStop = false;
-            this.gbInterval.Text = "Report Type";
+            this.gbReportType.Controls.Add(this.cbIncludeGraphs);
+            this.gbReportType.Controls.Add(this.rbGroupByKeyword);
+            this.gbReportType.Controls.Add(this.rbGroupBySearchEngine);
+            this.gbReportType.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbReportType.Location = new System.Drawing.Point(0, 30);
+            this.gbReportType.Name = "gbReportType";
+            this.gbReportType.Size = new System.Drawing.Size(415, 66);
+            this.gbReportType.TabIndex = 0;
+            this.gbReportType.TabStop = false;
+            this.gbReportType.Text = "Report Type";
             // 
             // cbIncludeGraphs
             // 
@@ -561,7 +558,7 @@ namespace SERPSpyControls
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.groupBox2);
-            this.Controls.Add(this.gbInterval);
+            this.Controls.Add(this.gbReportType);
             this.Controls.Add(this.labelControl4);
             this.Name = "ReportCtlFormat";
             this.Size = new System.Drawing.Size(415, 282);
@@ -569,8 +566,8 @@ namespace SERPSpyControls
             ((System.ComponentModel.ISupportInitialize)(this.nudHistory)).EndInit();
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
-            this.gbInterval.ResumeLayout(false);
-            this.gbInterval.PerformLayout();
+            this.gbReportType.ResumeLayout(false);
+            this.gbReportType.PerformLayout();
             this.ResumeLayout(false);
 
         }

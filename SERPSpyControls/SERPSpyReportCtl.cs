@@ -11,7 +11,7 @@ namespace SERPSpyControls {
     /// User control for displaying/setting report options
     /// </summary>
     public class SERPSpyReportCtl : System.Windows.Forms.UserControl {
-        private System.Windows.Forms.GroupBox gbInterval;
+        private System.Windows.Forms.GroupBox gbReportType;
         private System.Windows.Forms.RadioButton rbIntervalDay;
         private System.Windows.Forms.RadioButton rbIntervalWeek;
         private System.Windows.Forms.RadioButton rbIntervalMonth;
@@ -70,7 +70,7 @@ namespace SERPSpyControls {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            this.gbInterval = new System.Windows.Forms.GroupBox();
+            this.gbReportType = new System.Windows.Forms.GroupBox();
             this.cbIncludeGraphs = new System.Windows.Forms.CheckBox();
             this.rbGroupByKeyword = new System.Windows.Forms.RadioButton();
             this.rbGroupBySearchEngine = new System.Windows.Forms.RadioButton();
@@ -93,24 +93,24 @@ namespace SERPSpyControls {
             this.clbKeywords = new System.Windows.Forms.CheckedListBox();
             this.cbAllKeywords = new System.Windows.Forms.CheckBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.gbInterval.SuspendLayout();
+            this.gbReportType.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudHistory)).BeginInit();
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.SuspendLayout();
             // 
-            // gbInterval
+            // gbReportType
             // 
-            this.gbInterval.Controls.Add(this.cbIncludeGraphs);
-            this.gbInterval.Controls.Add(this.rbGroupByKeyword);
-            this.gbInterval.Controls.Add(this.rbGroupBySearchEngine);
-            this.gbInterval.Location = new System.Drawing.Point(242, 5);
-            this.gbInterval.Name = "gbInterval";
-            this.gbInterval.Size = new System.Drawing.Size(243, 89);
-            this.gbInterval.TabIndex = 0;
-            this.gbInterval.TabStop = false;
-            this.gbInterval.Text = "Report Type";
-            this.gbInterval.Enter += new System.EventHandler(this.gbInterval_Enter);
+            this.gbReportType.Controls.Add(this.cbIncludeGraphs);
+            this.gbReportType.Controls.Add(this.rbGroupByKeyword);
+            this.gbReportType.Controls.Add(this.rbGroupBySearchEngine);
+            this.gbReportType.Location = new System.Drawing.Point(242, 5);
+            this.gbReportType.Name = "gbReportType";
+            this.gbReportType.Size = new System.Drawing.Size(243, 89);
+            this.gbReportType.TabIndex = 0;
+            this.gbReportType.TabStop = false;
+            this.gbReportType.Text = "Report Type";
+            this.gbReportType.Enter += new System.EventHandler(this.gbReportType_Enter);
             // 
             // cbIncludeGraphs
             // 
@@ -280,7 +280,7 @@ namespace SERPSpyControls {
             this.rbFormatPDF.TabIndex = 0;
             this.rbFormatPDF.TabStop = true;
             this.rbFormatPDF.Text = "PDF";
-            this.rbFormatPDF.CheckedChanged += new System.EventHandler(this.rbFormatHTML_CheckedChanged);
+            this.rbFormatPDF.CheckedChanged += new System.EventHandler(this.rbFormatPDF_CheckedChanged);
             // 
             // label2
             // 
@@ -345,13 +345,13 @@ namespace SERPSpyControls {
             this.Controls.Add(this.groupBox2);
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.cbSearchEngines);
-            this.Controls.Add(this.gbInterval);
+            this.Controls.Add(this.gbReportType);
             this.Controls.Add(this.cbAllNone);
             this.Controls.Add(this.cbAllKeywords);
             this.Name = "SERPSpyReportCtl";
             this.Size = new System.Drawing.Size(489, 289);
-            this.gbInterval.ResumeLayout(false);
-            this.gbInterval.PerformLayout();
+            this.gbReportType.ResumeLayout(false);
+            this.gbReportType.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudHistory)).EndInit();
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
@@ -401,7 +401,7 @@ namespace SERPSpyControls {
             catch { }
         }
 
-        private void rbFormatHTML_CheckedChanged(object sender, EventArgs e) {
+        private void rbFormatPDF_CheckedChanged(object sender, EventArgs e) {
             try {
                 if (rbFormatPDF.Checked) {
                     this.tbFilename.Text = Path.ChangeExtension(this.tbFilename.Text, ".pdf");
@@ -530,22 +530,21 @@ namespace SERPSpyControls {
 
         public SERPSpyReportOptions ReportOptions {
             get {
-                ReportType t;
+                ReportType reportType;
                 if (rbGroupByKeyword.Checked) {
-                    t = ReportType.HistoryByKeyword;
+                    reportType = ReportType.HistoryByKeyword;
                 } else {
-                    t = ReportType.HistoryBySearchEngine;
+                    reportType = ReportType.HistoryBySearchEngine;
                 }
                 // ReportLength comes from the spinner, so it is at least 1.
-                SERPSpyReportOptions s = new SERPSpyReportOptions(tbFilename.Text,
+                return new SERPSpyReportOptions(tbFilename.Text,
                     GetSearchEngines(),
                     GetKeywords(),
                     Convert.ToInt32(nudHistory.Value),
                     Interval,
                     Format,
-                    t, 
+                    reportType, 
                     this.cbIncludeGraphs.Checked);
-                return s;
             }
             set {
                 Interval = value.Interval;
@@ -604,7 +603,7 @@ namespace SERPSpyControls {
 
         }
 
-        private void gbInterval_Enter(object sender, EventArgs e) {
+        private void gbReportType_Enter(object sender, EventArgs e) {
 
         }
 
@@ -624,7 +623,7 @@ namespace SERPSpyControls {
         private void rbFormatCSV_CheckedChanged(object sender, EventArgs e) {
             // This runs outside the try so grouping and graph options are greyed out for CSV. They
             // are re-enabled when another format is chosen, even if the extension change fails.
-            this.gbInterval.Enabled = !rbFormatCSV.Checked;
+            this.gbReportType.Enabled = !rbFormatCSV.Checked;
             try {
                 if (rbFormatCSV.Checked) {
                     this.tbFilename.Text = Path.ChangeExtension(this.tbFilename.Text, ".csv");
