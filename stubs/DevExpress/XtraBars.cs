@@ -103,7 +103,7 @@ namespace DevExpress.XtraBars
                 strip.Dock = bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom : DockStyle.Top;
                 strip.GripStyle = bar.OptionsBar.DrawDragBorder ? ToolStripGripStyle.Visible : ToolStripGripStyle.Hidden;
                 strip.Text = bar.Text;
-                Control dock = (Control)DockControls.Find(d => d.Dock == strip.Dock) ?? Form;
+                Control dock = DockControls.Find(d => d.Dock == strip.Dock) ?? Form;
                 dock.Controls.Add(strip);
                 dock.Controls.SetChildIndex(strip, 0);
                 bar.Strip = strip;

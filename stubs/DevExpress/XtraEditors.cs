@@ -134,8 +134,8 @@ namespace DevExpress.XtraEditors
         {
             if (autoSizeMode != LabelAutoSizeMode.Vertical)
                 return;
-            Size text = TextRenderer.MeasureText(Text, Font, new Size(Math.Max(1, Width - Padding.Horizontal), int.MaxValue), TextFormatFlags.WordBreak);
-            Height = text.Height + Padding.Vertical;
+            Size textSize = TextRenderer.MeasureText(Text, Font, new Size(Math.Max(1, Width - Padding.Horizontal), int.MaxValue), TextFormatFlags.WordBreak);
+            Height = textSize.Height + Padding.Vertical;
         }
     }
 

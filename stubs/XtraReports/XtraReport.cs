@@ -100,8 +100,7 @@ namespace DevExpress.XtraReports.UI
             w.WriteStartElement("", "Row", ns);
             foreach (string cell in cells)
             {
-                int number;
-                bool isNumber = int.TryParse(cell, NumberStyles.Integer, CultureInfo.InvariantCulture, out number);
+                bool isNumber = int.TryParse(cell, NumberStyles.Integer, CultureInfo.InvariantCulture, out _);
                 w.WriteStartElement("", "Cell", ns);
                 if (style != null)
                     w.WriteAttributeString("ss", "StyleID", ns, style);

@@ -6,7 +6,7 @@ using Xunit;
 namespace SERPSpy.Tests.Library
 {
     /// <summary>
-    /// The crawler library (002 BrivaVio): entity decoding, crawl paths, exclusions and the
+    /// The crawler library (BrivaVio): entity decoding, crawl paths, exclusions and the
     /// crawler's queue and visited set.
     /// </summary>
     public class CrawlerLibraryTests

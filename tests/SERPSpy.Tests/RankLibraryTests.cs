@@ -9,7 +9,7 @@ using Xunit;
 namespace SERPSpy.Tests.Library
 {
     /// <summary>
-    /// The rank library (005): search engine templates, the keyword database, report options and
+    /// The rank library (Quavitix.SERPSpy): search engine templates, the keyword database, report options and
     /// the project, configuration, email and result files.
     /// </summary>
     public class RankLibraryTests : DataFolderTest
